@@ -1,0 +1,51 @@
+using System;
+namespace MiscLib.BinaryBuffer
+{
+	/// <summary>
+	/// Static helpers that convert between hex text and bytes and compare two byte arrays.
+	/// </summary>
+	public class ByteArrayConvert
+	{
+		public static byte[] HexStringToByteArray(String s)
+		{
+			// Spaces are removed first. The length must then be even, or the last Substring call
+			// throws.
+			s = s.Replace(" ", "");
+			byte[] buffer = new byte[s.Length / 2];
+			for (int i = 0; i < s.Length; i += 2)
+				buffer[i / 2] = (byte)Convert.ToByte(s.Substring(i, 2), 16);
+			return buffer;
+		}
+		public static string ByteArrayToHexString(byte[] data)
+		{
+			string s = "";
+			foreach (byte b in data)
+				s += Convert.ToString(b, 16).PadLeft(2, '0').PadRight(3, ' ');
+			return s.ToString().ToUpper();
+		}
+
+		public static bool ByteArrayCompare(byte[] a1, byte[] a2)
+		{
+			// Two arrays with different lengths are never equal; neither argument may be null.
+			if (a1.Length != a2.Length)
+				return false;
+			else
+			{
+				for (int i = 0; i < a1.Length; i++)
+				{
+					byte byte1 = a1[i];
+					byte byte2 = a2[i];
+
+					if (byte1 != byte2)
+					{
+						return false;
+					}
+
+
+				}
+
+			}
+			return true;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace MiscLib.Calibration
+{
+    /// <summary>
+    /// Signal that has no arguments.
+    /// </summary>
+    public delegate void Delegate_Calibration_DataUpdate();
+}

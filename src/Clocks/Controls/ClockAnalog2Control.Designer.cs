@@ -1,0 +1,34 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace MiscLib.Clocks.Controls
+{
+	public partial class ClockAnalog2Control
+	{
+
+		private System.ComponentModel.IContainer components = null;
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Component Designer generated code
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			components = new System.ComponentModel.Container();
+		}
+
+		#endregion
+
+	}
+}

@@ -1,0 +1,36 @@
+using System.Data;
+
+namespace MiscLib.HTML
+{
+    public static class HtmlHelper
+    {
+        /// <summary>
+        /// Writes one header row of column names, then one row per DataRow with every column in
+        /// order. Zero rows gives only the header.
+        /// </summary>
+        public static string ConvertDataTableToHTML(DataTable dt)
+        {
+            string html = "<TABLE ID=\"T01\">";
+
+            //add header row
+            html += "<TR>";
+            for (int i = 0; i < dt.Columns.Count; i++)
+                html += "<TH><B>" + dt.Columns[i].ColumnName + "</B></TH>";
+            html += "</TR>";
+
+            //add rows
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                html += "<TR>";
+                for (int j = 0; j < dt.Columns.Count; j++)
+                {
+                    // Each value is formatted with ToString, so DBNull gives an empty cell.
+                    html += string.Format("<TD>{0}</TD>", dt.Rows[i][j]);
+                }
+                html += "</TR>";
+            }
+            html += "</TABLE>";
+            return html;
+        }
+    }
+}
