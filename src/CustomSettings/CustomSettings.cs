@@ -364,9 +364,9 @@ namespace MiscLib.CustomSettings
         {
             Clear();
 
-            // Only children of a document element named FileListDetails are read, and any other
-            // root yields empty settings.
-            XmlNode docElement = document["FileListDetails"];
+            // Only children of a document element named settings, the root CreateXmlDocument
+            // writes, are read, and any other root yields empty settings.
+            XmlNode docElement = document["settings"];
             for (XmlNode nodeSection = (docElement != null) ? docElement.FirstChild : null; nodeSection != null; nodeSection = NextElement(nodeSection))
             {
                 // A section without a name attribute is skipped together with all its parameters.
