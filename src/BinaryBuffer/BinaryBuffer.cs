@@ -435,9 +435,10 @@ namespace MiscLib.BinaryBuffer
         {
             ReadInternal( offset, 3 );
 
-			// Reads 3 bytes but decodes 4 from the scratch array, so the 4th byte is whatever the
-			// array held before, and the result is shifted right by 8.
-			return converter.ToUInt32(buffer, 0) >> 8;
+			// Decodes 4 bytes of the scratch array, the 4th being whatever an earlier read left
+			// there: big-endian shifts it out, little-endian masks it off.
+			uint value = converter.ToUInt32(buffer, 0);
+			return converter.Endianness == Endianness.BigEndian ? value >> 8 : value & 0xFFFFFF;
         }
 
         /// <summary>
