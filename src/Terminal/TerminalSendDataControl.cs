@@ -125,7 +125,7 @@ namespace MiscLib.Terminal
                     SendData += "\n";
                 }
                 // Characters outside ASCII are sent as '?'.
-                EA.Data = Encoding.ASCII.GetBytes(SendData);
+                EA.Data = System.Text.Encoding.ASCII.GetBytes(SendData);
             }
             else
             {
