@@ -93,8 +93,9 @@ namespace MiscLib.Email
                 {
                     if (key != null)
                     {
-                        // Make sure the value is a string
-                        RegistryValueKind kind = key.GetValueKind(null);
+                        // Make sure the value is a string. The empty name is the default value,
+                        // as null is on Windows; Mono's registry knows it only by the empty name.
+                        RegistryValueKind kind = key.GetValueKind("");
                         if (kind != RegistryValueKind.String && kind != RegistryValueKind.ExpandString)
                         {
                             return null;
