@@ -188,7 +188,7 @@ namespace MiscLib.DataValue
             this.Tlp_Main.ColumnCount = 2;
             this.Tlp_Main.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.Tlp_Main.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.Tlp_Main.Controls.Add(this.Rtb_Value, 0, 0);
+            this.Tlp_Main.Controls.Add(this.Rtb_Value, 1, 0);
             this.Tlp_Main.Controls.Add(this.Txb_Caption, 0, 0);
             this.Tlp_Main.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Tlp_Main.Location = new System.Drawing.Point(0, 0);

@@ -87,8 +87,6 @@ namespace MiscLib.IntervalSelect
             Cmb_Type.Items.Add(new Interval.Interval_Types_Item("Day", Interval.Interval_Types.Day));
             Cmb_Type.Items.Add(new Interval.Interval_Types_Item("Month", Interval.Interval_Types.Month));
             Cmb_Type.Items.Add(new Interval.Interval_Types_Item("Year", Interval.Interval_Types.Year));
-            // Must follow the Items.Add calls because the setter selects among existing items.
-            IntervalType = Interval.Interval_Types.Latest;
             #endregion
 
             #region Cmb_Interval combobox inicialization
@@ -107,6 +105,10 @@ namespace MiscLib.IntervalSelect
             Cmb_Interval.Items.Add("Latest month");
             Cmb_Interval.Items.Add("Latest 2 month");
             #endregion
+
+            // Must follow both combo boxes' Items.Add calls because the setter selects among
+            // existing items.
+            IntervalType = Interval.Interval_Types.Latest;
 
             #region Default timer inicialization
             // Ticks every second so preset ranges follow the clock.

@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Windows.Forms;
 using MiscLib.Encryption;
 using Xunit;
@@ -12,7 +11,7 @@ namespace MiscLib.Tests
         {
             using (var form = new TestCryptionForm())
             {
-                TextBox Box(string name) => (TextBox)form.Controls.Find(name, true).Single();
+                TextBox Box(string name) => Ui.Child<TextBox>(form, name);
                 Box("Txb_Sentence").Text = "Grüße, world";
 
                 Assert.Equal("Grüße, world", Box("Txb_DecryptSentence").Text);

@@ -18,7 +18,7 @@ namespace MiscLib.Tests
             bar.SendData += (s, e) => sent.Add((SendDataEventArgs)e);
         }
 
-        private T Child<T>(string name) where T : Control => (T)bar.Controls.Find(name, true).Single();
+        private T Child<T>(string name) where T : Control => Ui.Child<T>(bar, name);
 
         private void Type(string text) => Child<TextBox>("Txb_SendData").Text = text;
 

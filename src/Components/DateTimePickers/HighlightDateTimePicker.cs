@@ -66,6 +66,9 @@ namespace MiscLib.Components.DateTimePickers
         private System.ComponentModel.IContainer components = null;
         public HighlightDateTimePicker()
         {
+            InitializeComponent();
+            // Matches the DefaultValue attribute above.
+            HighlightBackColor = Color.Yellow;
         }
         /// <summary> 
         /// Clean up any resources being used.

@@ -909,7 +909,7 @@ namespace MiscLib.DataValueGauge.Controls
             HandTimer.Tick += Handler_HandTimer_Tick;
 
             ScaleTimer = new Timer();
-            HandTimer.Tick += Handler_ScaleTimer_Tick;
+            ScaleTimer.Tick += Handler_ScaleTimer_Tick;
         }
         #endregion
 
