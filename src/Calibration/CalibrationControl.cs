@@ -64,8 +64,8 @@ namespace MiscLib.Calibration
             }
 
             // Данные
-            Dgv_CalibData.DataSource = typeof(System.Collections.Generic.List<CalibrationItem>);
-            // Setting the type just above drops the current binding. Without it, assigning the
+            Dgv_CalibData.DataSource = null;
+            // Clearing the source just above drops the current binding. Without it, assigning the
             // same list instance again would leave the grid showing stale rows.
             Dgv_CalibData.DataSource = Calibration.ListCalItem;
             Dgv_CalibData.Update();
