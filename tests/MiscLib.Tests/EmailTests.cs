@@ -25,7 +25,7 @@ namespace MiscLib.Tests
 
             public SmtpStandIn()
             {
-                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                string dir = Path.GetDirectoryName(typeof(EmailTests).Assembly.Location);
                 while (!Directory.Exists(Path.Combine(dir, "stubs"))) dir = Path.GetDirectoryName(dir);
                 process = Process.Start(new ProcessStartInfo("/usr/bin/python3",
                     $"\"{Path.Combine(dir, "stubs", "smtp", "smtp_server.py")}\" \"{Folder}\"")
