@@ -39,15 +39,10 @@ namespace MiscLib.DataGridView
 			DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle,
 			DataGridViewPaintParts paintParts)
 		{
-			if (Enabled)
-			{
-				base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue,
-					errorText, cellStyle, advancedBorderStyle, paintParts);
-				return;
-			}
-			// Background and border as usual, then the box in its disabled look.
-			base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue,
-				errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
+			// Disabled: background and border as usual, then the box in its disabled look.
+			base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText,
+				cellStyle, advancedBorderStyle, Enabled ? paintParts : paintParts & ~DataGridViewPaintParts.ContentForeground);
+			if (Enabled) return;
 			CheckBoxState state = true.Equals(formattedValue) || CheckState.Checked.Equals(formattedValue)
 				? CheckBoxState.CheckedDisabled : CheckBoxState.UncheckedDisabled;
 			Size glyph = CheckBoxRenderer.GetGlyphSize(graphics, state);
