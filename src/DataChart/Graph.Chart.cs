@@ -227,23 +227,24 @@ namespace MiscLib.DataChart
             string UnitY = CA.AxisY.Tag as string;
             double inY = CA.AxisY.MajorGrid.Interval;
             string fmtY;
-            // Decimal places follow the grid interval: 0.25 gives "0.0 unit" and 0.005 gives
-            // "0.000 unit". With no unit stored, the format ends in a bare space.
+            // Decimal places follow the grid interval: 0.25 gives "0.0 'unit'" and 0.005 gives
+            // "0.000 'unit'". The unit is quoted, so "%" prints as given instead of scaling by 100.
+            // With no unit stored, the text ends in a bare space.
             if (inY >= 1.0)
             {
-                fmtY = "0 " + UnitY;    //0 = Int
+                fmtY = "0 '" + UnitY + "'";    //0 = Int
             }
             else if (inY >= 0.1)
             {
-                fmtY = "0.0 " + UnitY;
+                fmtY = "0.0 '" + UnitY + "'";
             }
             else if (inY >= 0.01)
             {
-                fmtY = "0.00 " + UnitY;
+                fmtY = "0.00 '" + UnitY + "'";
             }
             else
             {
-                fmtY = "0.000 " + UnitY;
+                fmtY = "0.000 '" + UnitY + "'";
             }
             CA.AxisY.LabelStyle.Format = fmtY;
             string sY1 = string.Format("Y1 Int={0} {1}", inY, UnitY);
@@ -259,19 +260,19 @@ namespace MiscLib.DataChart
             // The secondary axis uses the same rules as the primary.
             if (inY1 >= 1.0)
             {
-                fmtY1 = "0 " + UnitY1;  //0 = Int
+                fmtY1 = "0 '" + UnitY1 + "'";  //0 = Int
             }
             else if (inY1 >= 0.1)
             {
-                fmtY1 = "0.0 " + UnitY1;
+                fmtY1 = "0.0 '" + UnitY1 + "'";
             }
             else if (inY1 >= 0.01)
             {
-                fmtY1 = "0.00 " + UnitY1;
+                fmtY1 = "0.00 '" + UnitY1 + "'";
             }
             else
             {
-                fmtY1 = "0.000 " + UnitY1;
+                fmtY1 = "0.000 '" + UnitY1 + "'";
             }
             CA.AxisY2.LabelStyle.Format = fmtY1;
             string sY2 = string.Format("Y2 Int={0} {1}", inY1, UnitY1);

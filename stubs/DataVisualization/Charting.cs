@@ -3,7 +3,9 @@
 // what MiscLib's chart and calibration controls use. It keeps a chart's data for real: points as
 // given (DateTime X values as OLE dates), axis ranges and grid intervals computed from the points,
 // a DataSource bound through XValueMember/YValueMembers, and each series painted as a plain line
-// in its colour. It renders nothing more: no legend, labels or chart types beyond a line.
+// in its colour. It renders nothing more: no legend, labels or chart types beyond a line. As the
+// framework's chart does, it repaints when its series, their points or what it paints of series
+// and axes change.
 
 using System.Collections;
 using System.Collections.Generic;
@@ -32,12 +34,50 @@ namespace System.Windows.Forms.DataVisualization.Charting
         Fire, SeaGreen, BrightPastel
     }
 
-    public class ChartNamedElement
+    /// <summary>
+    /// An element tells its owner when something it paints changes; the chart repaints.
+    /// </summary>
+    public class ChartElement
+    {
+        internal Action Changed;
+
+        protected void Set<T>(ref T field, T value)
+        {
+            field = value;
+            Changed?.Invoke();
+        }
+    }
+
+    public class ChartNamedElement : ChartElement
     {
         public string Name { get; set; } = "";
     }
 
-    public class ChartNamedElementCollection<T> : Collection<T> where T : ChartNamedElement
+    public class ChartElementCollection<T> : Collection<T>
+    {
+        internal Action Changed;
+
+        protected override void InsertItem(int index, T item)
+        {
+            if (item is ChartElement element) element.Changed = Changed;
+            base.InsertItem(index, item);
+            Changed?.Invoke();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            Changed?.Invoke();
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            Changed?.Invoke();
+        }
+    }
+
+    public class ChartNamedElementCollection<T> : ChartElementCollection<T> where T : ChartNamedElement
     {
         public T FindByName(string name)
         {
@@ -58,9 +98,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public DateTimeIntervalType IntervalType { get; set; }
     }
 
-    public class Axis
+    public class Axis : ChartElement
     {
-        public bool IsStartedFromZero { get; set; } = true;
+        private bool isStartedFromZero = true;
+
+        public bool IsStartedFromZero { get => isStartedFromZero; set => Set(ref isStartedFromZero, value); }
         public LabelStyle LabelStyle { get; } = new LabelStyle();
         public int LineWidth { get; set; } = 1;
         public Grid MajorGrid { get; } = new Grid();
@@ -122,6 +164,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         internal Chart Chart;
 
+        public ChartArea()
+        {
+            AxisX.Changed = AxisY.Changed = AxisY2.Changed = () => Changed?.Invoke();
+        }
+
         public Axis AxisX { get; } = new Axis();
         public Axis AxisY { get; } = new Axis();
         public Axis AxisY2 { get; } = new Axis();
@@ -145,6 +192,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal ChartAreaCollection(Chart chart)
         {
             this.chart = chart;
+            Changed = chart.Invalidate;
         }
 
         protected override void InsertItem(int index, ChartArea item)
@@ -165,7 +213,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public double[] YValues { get; set; }
     }
 
-    public class DataPointCollection : Collection<DataPoint>
+    public class DataPointCollection : ChartElementCollection<DataPoint>
     {
         /// <summary>
         /// DateTime values are kept as OLE dates, other values as doubles.
@@ -184,16 +232,29 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Series : ChartNamedElement
     {
-        public string ChartArea { get; set; } = "";
+        private string chartArea = "";
+        private Color color = Color.Empty;
+        private int borderWidth = 1;
+        private MarkerStyle markerStyle;
+        private int markerSize = 5;
+        private AxisType yAxisType;
+        private ChartValueType xValueType;
+
+        public Series()
+        {
+            Points.Changed = () => Changed?.Invoke();
+        }
+
+        public string ChartArea { get => chartArea; set => Set(ref chartArea, value); }
         public string Legend { get; set; } = "";
         public SeriesChartType ChartType { get; set; }
-        public Color Color { get; set; } = Color.Empty;
-        public int BorderWidth { get; set; } = 1;
-        public MarkerStyle MarkerStyle { get; set; }
-        public int MarkerSize { get; set; } = 5;
+        public Color Color { get => color; set => Set(ref color, value); }
+        public int BorderWidth { get => borderWidth; set => Set(ref borderWidth, value); }
+        public MarkerStyle MarkerStyle { get => markerStyle; set => Set(ref markerStyle, value); }
+        public int MarkerSize { get => markerSize; set => Set(ref markerSize, value); }
         public AxisType XAxisType { get; set; }
-        public AxisType YAxisType { get; set; }
-        public ChartValueType XValueType { get; set; }
+        public AxisType YAxisType { get => yAxisType; set => Set(ref yAxisType, value); }
+        public ChartValueType XValueType { get => xValueType; set => Set(ref xValueType, value); }
         public string XValueMember { get; set; } = "";
         public string YValueMembers { get; set; } = "";
         public string LegendText { get; set; } = "";
@@ -240,6 +301,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Chart()
         {
             ChartAreas = new ChartAreaCollection(this);
+            Series.Changed = Invalidate;
             DoubleBuffered = true;
             BackColor = Color.White;
         }

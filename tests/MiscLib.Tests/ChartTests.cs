@@ -45,13 +45,41 @@ namespace MiscLib.Tests
                 Assert.StartsWith("Y1 Int=", status.Items["Tssl_AxisY1Info"].Text);
                 Assert.EndsWith("°C", status.Items["Tssl_AxisY1Info"].Text);
                 Assert.EndsWith("%", status.Items["Tssl_AxisY2Info"].Text);
-                Assert.Equal("0.0 °C", chart.ChartAreas[0].AxisY.LabelStyle.Format);
+                Assert.Equal("0.0 '°C'", chart.ChartAreas[0].AxisY.LabelStyle.Format);
                 Assert.True(Ui.Count(Ui.Render(chart), Color.Red) > 20);
 
                 control.DataInsert("Temp", "°C", Color.Red, 0, t0.AddMinutes(11), 23);
                 Assert.Equal("Temp\nPrimary\n3 Point(s)", temp.LegendText);
                 Assert.Equal(t0.AddMinutes(1).ToOADate(), temp.Points[0].XValue);
                 Assert.Equal("HH:mm", chart.ChartAreas[0].AxisX.LabelStyle.Format);
+            }
+        }
+
+        [Fact]
+        public void DataInsertAloneRepaintsTheChart()
+        {
+            using (var control = new DataChartControl { Size = new Size(700, 460) })
+            using (Ui.Show(control))
+            {
+                var chart = Ui.Child<Chart>(control, "Crt_Graph");
+                int paints = 0;
+                chart.Paint += (sender, e) => paints++;
+                Ui.Pump(() => false, 300);
+                paints = 0;
+                control.DataInsert("Temp", "°C", Color.Red, 0, new DateTime(2024, 1, 1, 12, 0, 0), 20);
+                Assert.True(Ui.Pump(() => paints > 0, 2000));
+            }
+        }
+
+        [Fact]
+        public void PercentUnitPrintsAsGiven()
+        {
+            using (var control = new DataChartControl())
+            {
+                var t0 = new DateTime(2024, 1, 1, 12, 0, 0);
+                control.DataInsert("Hum", "%", Color.Blue, 0, t0, 10);
+                control.DataInsert("Hum", "%", Color.Blue, 0, t0.AddMinutes(1), 50);
+                Assert.Equal("Y1 Int=10 % Scale=40 %", Ui.Child<StatusStrip>(control, "Sts_Graph").Items["Tssl_AxisY1Info"].Text);
             }
         }
 
