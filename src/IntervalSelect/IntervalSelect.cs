@@ -19,8 +19,8 @@ namespace MiscLib.IntervalSelect
         }
 
         /// <summary>
-        /// The getter assumes an item is selected. Only Latest and UserDefined change anything in
-        /// the setter.
+        /// The getter assumes an item is selected. The setter selects the type's item; the range
+        /// follows on the next tick, as when the user picks it.
         /// </summary>
         public Interval.Interval_Types IntervalType
         {
@@ -37,22 +37,18 @@ namespace MiscLib.IntervalSelect
                         Dtp_Stop.Value = DateTime.Now;
                         break;
                     case Interval.Interval_Types.UserDefined:
+                    case Interval.Interval_Types.Hour:
+                    case Interval.Interval_Types.Day:
+                    case Interval.Interval_Types.Month:
+                    case Interval.Interval_Types.Year:
                         // Selected by enum value rather than caption. Setting SelectedItem raises
                         // Cmb_Type_SelectedIndexChanged, which hides the interval column.
                         foreach (Interval.Interval_Types_Item IT_I in Cmb_Type.Items)
-                            if (IT_I.Value == Interval.Interval_Types.UserDefined)
+                            if (IT_I.Value == value)
                             {
                                 Cmb_Type.SelectedItem = IT_I;
                                 break;
                             }
-                        break;
-                    case Interval.Interval_Types.Hour:
-                        break;                    
-                    case Interval.Interval_Types.Day:
-                        break;
-                    case Interval.Interval_Types.Month:
-                        break;
-                    case Interval.Interval_Types.Year:
                         break;
                 }
             }
@@ -179,6 +175,10 @@ namespace MiscLib.IntervalSelect
                             Dtp_Stop.Value = DateTime.Now;
                             Dtp_Start.Value = Dtp_Stop.Value.Subtract(new TimeSpan(14, 0, 0, 0));
                             break;
+                        case "Latest 4 weeks":
+                            Dtp_Stop.Value = DateTime.Now;
+                            Dtp_Start.Value = Dtp_Stop.Value.Subtract(new TimeSpan(28, 0, 0, 0));
+                            break;
                         case "Latest month":
                             Dtp_Stop.Value = DateTime.Now;
                             // The month presets are fixed day counts of 30 and 60, not calendar
@@ -291,6 +291,8 @@ namespace MiscLib.IntervalSelect
         #region Other context events
         private void Cmb_Interval_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // The range follows the new choice before handlers read it.
+            Tmr_Last_Tick(this, null);
             OnManualChange();
         }
         #endregion

@@ -39,18 +39,37 @@ namespace MiscLib.Tests
             }
         }
 
+        [Fact]
+        public void LatestPresetsGiveTheirRangeBeforeTheManualChangeIsRaised()
+        {
+            using (var select = new IntervalSelect.IntervalSelect())
+            using (Ui.Show(select))
+            {
+                TimeSpan reported = TimeSpan.Zero;
+                select.Event_ManualChange += () => reported = select.IntervalStop - select.IntervalStart;
+                var presets = Ui.Child<ComboBox>(select, "Cmb_Interval");
+                presets.SelectedItem = "Latest 4h";
+                Assert.Equal(TimeSpan.FromHours(4), reported);
+                presets.SelectedItem = "Latest 4 weeks";
+                Assert.Equal(TimeSpan.FromDays(28), reported);
+            }
+        }
+
         [Theory]
-        [InlineData(Interval_Types.Hour)]
-        [InlineData(Interval_Types.Day)]
-        [InlineData(Interval_Types.Month)]
-        [InlineData(Interval_Types.Year)]
-        public void CalendarTypesCoverTheCurrentPeriod(Interval_Types type)
+        [InlineData(Interval_Types.Hour, false)]
+        [InlineData(Interval_Types.Day, false)]
+        [InlineData(Interval_Types.Month, false)]
+        [InlineData(Interval_Types.Year, false)]
+        [InlineData(Interval_Types.Day, true)]
+        [InlineData(Interval_Types.Year, true)]
+        public void CalendarTypesCoverTheCurrentPeriod(Interval_Types type, bool byProperty)
         {
             using (var select = new IntervalSelect.IntervalSelect())
             using (Ui.Show(select))
             {
                 var types = Ui.Child<ComboBox>(select, "Cmb_Type");
-                types.SelectedItem = types.Items.Cast<Interval_Types_Item>().Single(i => i.Value == type);
+                if (byProperty) select.IntervalType = type;
+                else types.SelectedItem = types.Items.Cast<Interval_Types_Item>().Single(i => i.Value == type);
                 DateTime now = DateTime.Now;
                 DateTime start = type == Interval_Types.Hour ? new DateTime(now.Year, now.Month, now.Day, now.Hour, 0, 0)
                     : type == Interval_Types.Day ? now.Date
