@@ -171,11 +171,11 @@ namespace MiscLib.DataValue
             else
             {
                 double value = MyValue;
-                double checkdigit = Math.Pow(10, MyIntegerDigit - 1);
+                double checkdigit = Math.Pow(10, MyIntegerDigit);
 
-                // Only values below 10^(IntegerDigit-1) are drawn. For example, with 3 integer
-                // digits the limit is 100, so 99.5 is shown while 100 leaves the previous images
-                // in place.
+                // Only values below 10^IntegerDigit are drawn. For example, with 3 integer digits
+                // the limit is 1000, so 999.5 is shown while 1000 leaves the previous images in
+                // place.
                 if (value < checkdigit)
                 {
                     string digit = "";

@@ -44,12 +44,12 @@ namespace MiscLib.ToolStripStatusItem
                 if (value != Value)
                 {
                     _Value = value;
+                    Text = Prefix + MiscLib.Miscellaneous.Misc.Bytes2String(value);
+                    ToolTipText = string.Format("{0}{1}", Prefix, value);
 
                     if (BlinkInterval > 0)
                     {
                         Image = OnImage;
-                        Text = Prefix + MiscLib.Miscellaneous.Misc.Bytes2String(value);
-                        ToolTipText = string.Format("{0}{1}", Prefix, value);
 
                         NewTimer.Stop();
                         NewTimer.Interval = BlinkInterval;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using MiscLib.Clocks.Controls;
 using MiscLib.Components.DateTimePickers;
@@ -32,6 +33,22 @@ namespace MiscLib.Tests
                 gauge.ValueT = 9;
                 Assert.Equal(6, gauge.Value);
                 Assert.True(Ui.Pump(() => Ui.Count(Ui.Render(gauge), Color.Red) == 0));
+            }
+        }
+
+        [Fact]
+        public void GaugeAutomaticMaximumFollowsTheValueAndTheHandFollowsTheScale()
+        {
+            using (var gauge = new DataValueGauge2Control { Size = new Size(200, 200), ScaleMaxAuto = true })
+            using (Ui.Show(gauge))
+            {
+                object Field(string name) => typeof(DataValueGauge2Control).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gauge);
+                gauge.Value = 80;
+                Assert.True(Ui.Pump(() => (float)Field("_ScaleMaxCurr") == 100 && (float)Field("_HandDraw") == 80));
+
+                gauge.Value = 20;
+                ((Timer)Field("ScaleTimer")).Interval = 50;
+                Assert.True(Ui.Pump(() => (float)Field("_ScaleMaxCurr") == 30));
             }
         }
 
@@ -94,8 +111,9 @@ namespace MiscLib.Tests
             Image on = new Bitmap(8, 8), off = new Bitmap(8, 8);
             using (var led = new ToolStripStatusLedLabel { OnImage = on, OffImage = off, Prefix = "Rx " })
             {
-                led.Value = 5;
+                led.Value = 777;
                 Assert.Null(led.Image);
+                Assert.Equal("Rx 777 B", led.Text);
                 led.BlinkInterval = 50;
                 led.Value = 2048;
                 Assert.Same(on, led.Image);

@@ -46,8 +46,12 @@ namespace MiscLib.Tests
                 Assert.Equal(new[] { "Black0", "Black0", "Black7", "Red5", "Red0" },
                     new[] { "Pic_Integer0", "Pic_Integer1", "Pic_Integer2", "Pic_Decimal0", "Pic_Decimal1" }.Select(n => Shown(Digit(n))));
 
-                counter.Value = 100;
-                Assert.Equal("Black7", Shown(Digit("Pic_Integer2")));
+                // Three integer digits hold up to 999.99; 1000 leaves the previous images.
+                counter.Value = 250;
+                Assert.Equal(new[] { "Black2", "Black5", "Black0" },
+                    new[] { "Pic_Integer0", "Pic_Integer1", "Pic_Integer2" }.Select(n => Shown(Digit(n))));
+                counter.Value = 1000;
+                Assert.Equal("Black2", Shown(Digit("Pic_Integer0")));
 
                 counter.Value = double.NaN;
                 Assert.Equal("Black ", Shown(Digit("Pic_Integer2")));

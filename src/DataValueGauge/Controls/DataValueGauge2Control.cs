@@ -675,15 +675,7 @@ namespace MiscLib.DataValueGauge.Controls
                     // Every accepted new value starts the 500 ms yellow highlight on the hub.
                     ValueHighlight();
                     _Value = value;
-                    // The hand's target is clamped to the current scale limits, so out-of-range
-                    // values pin the hand to an end. The red hub marks those values.
-                    _ValueDraw = Math.Min(
-                        Math.Max(value, _ScaleMinCurr),
-                         _ScaleMaxCurr);
-                    if (_HandDraw != _ValueDraw)
-                    {
-                        HandTimer.Enabled = true;
-                    }
+                    HandTarget();
 
                     // At run time only the overlay is repainted for a new value. In the designer
                     // the background is rebuilt as well.
@@ -868,6 +860,7 @@ namespace MiscLib.DataValueGauge.Controls
         public void ScaleMinReset()
         {
             _ScaleMinCurr = ScaleMinCompute(Value);
+            HandTarget();
             Refresh(true);
         }
 
@@ -886,6 +879,7 @@ namespace MiscLib.DataValueGauge.Controls
                 _ScaleMaxCurr = 1;
             }
 
+            HandTarget();
             Refresh(true);
         }
         #endregion
@@ -914,6 +908,21 @@ namespace MiscLib.DataValueGauge.Controls
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// The hand's target is clamped to the current scale limits, so out-of-range values pin
+        /// the hand to an end. The red hub marks those values.
+        /// </summary>
+        private void HandTarget()
+        {
+            _ValueDraw = Math.Min(
+                Math.Max(_Value, _ScaleMinCurr),
+                 _ScaleMaxCurr);
+            if (_HandDraw != _ValueDraw)
+            {
+                HandTimer.Enabled = true;
+            }
+        }
 
         /// <summary>
         /// The scale timer runs every 30 seconds only while at least one automatic limit is on.
@@ -1542,10 +1551,12 @@ namespace MiscLib.DataValueGauge.Controls
         {
             if (_ScaleMaxAuto)
             {
+                ScaleMaxReset();
             }
 
             if (_ScaleMinAuto)
             {
+                ScaleMinReset();
             }
         }
 
@@ -2167,8 +2178,7 @@ namespace MiscLib.DataValueGauge.Controls
                 BrushColor = Color.Red;
                 if (_ScaleMinAuto)
                 {
-                    _ScaleMinCurr = ScaleMinCompute(_Value);
-                    Refresh(true);
+                    ScaleMinReset();
                 }
             }
 
@@ -2177,8 +2187,7 @@ namespace MiscLib.DataValueGauge.Controls
                 BrushColor = Color.Red;
                 if (_ScaleMaxAuto)
                 {
-                    _ScaleMaxCurr = ScaleMaxCompute(_Value);
-                    Refresh(true);
+                    ScaleMaxReset();
                 }
             }
 
