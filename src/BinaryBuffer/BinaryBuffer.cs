@@ -32,8 +32,8 @@ namespace MiscLib.BinaryBuffer
         private EndianBitConverter converter = EndianBitConverter.Little;
 
         /// <summary>
-        /// Used by GetString and SetString; SetString pads by character count, so a multi-byte
-        /// encoding can write more bytes than count.
+        /// Used by GetString and SetString; SetString truncates by characters and pads by encoded
+        /// bytes, so a multi-byte encoding can write more bytes than count.
         /// </summary>
         private System.Text.Encoding encoding = System.Text.Encoding.Default;
 
@@ -951,17 +951,17 @@ namespace MiscLib.BinaryBuffer
             if (value.Length > count)
                 value = value.Remove(count);
 
+            byte[] data = Encoding.GetBytes(value);
+
             if (value.Length > 0)
             {
-                byte[] data = Encoding.GetBytes(value);
-
                 MStream.Position = offset;
                 MStream.Write(data, 0, data.Length);
             }
 
-            // Zero-pads from offset + character length up to count; if value already filled count,
-            // a count of 0 writes nothing.
-            FillBlock(offset + value.Length, (count - value.Length), 0);
+            // Zero-pads from the end of the encoded bytes up to count; if value already filled
+            // count, nothing is padded.
+            FillBlock(offset + data.Length, (count - data.Length), 0);
         }
 
         /// <summary>
@@ -1001,9 +1001,8 @@ namespace MiscLib.BinaryBuffer
         /// <param name="converter">Specified endian converter.</param>
         public void SetVarString(long offset, string value, EndianBitConverter converter)
         {
-            // The prefix holds the character count, and GetVarString reads that many bytes back,
-            // so the two agree only when each character encodes to one byte.
-            converter.CopyBytes(value.Length, buffer, 0);
+            // The prefix holds the encoded byte count, which GetVarString reads back.
+            converter.CopyBytes(Encoding.GetByteCount(value), buffer, 0);
 
             WriteInternal(offset, 4);
 
@@ -1068,7 +1067,7 @@ namespace MiscLib.BinaryBuffer
             if (value.Length < maxLength)
             {
                 SetString(offset, value);
-                SetByte(offset + value.Length, 0x00); //NULL
+                SetByte(offset + Encoding.GetByteCount(value), 0x00); //NULL
             }
             else
             {
@@ -1099,8 +1098,8 @@ namespace MiscLib.BinaryBuffer
             while (stream.Position < stream.Length)
             {
                 int Count = (int)Math.Min(Arr.Length, stream.Length - stream.Position);
-                // The return value of Read is ignored and Count bytes are always copied.
-                stream.Read(Arr, 0, Count);
+                // Only the bytes Read returns are copied.
+                Count = stream.Read(Arr, 0, Count);
                 MStream.Write(Arr, 0, Count);
             }
         }

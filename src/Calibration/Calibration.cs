@@ -47,7 +47,8 @@ namespace MiscLib.Calibration
 
 		public double ErrorCompMax { get; internal set; }
 
-		public bool ErrorCompOverMax => (ErrorCompMax > ErrorMax);
+		// A fit made from equal AD values has NaN errors, which count as over the maximum.
+		public bool ErrorCompOverMax => ListCalItem.Count > 1 && !(ErrorCompMax <= ErrorMax);
 
 		//-------------------------------------------
 
@@ -107,7 +108,7 @@ namespace MiscLib.Calibration
 			SumXX *= N;
 
 			// For points (0,0) and (10,5): SumXY 100, SumX 10, SumY 5, SumXX 200, giving K 0.5 and
-			// Q 0. If all AD values are equal, the denominator is zero.
+			// Q 0. If all AD values are equal, the denominator is zero and the errors are NaN.
 			CalibK = (SumXY - (SumX * SumY)) / (SumXX - (SumX * SumX));
 			CalibQ = (SumY - (CalibK * SumX)) / N;
 
@@ -124,7 +125,7 @@ namespace MiscLib.Calibration
 				ListCalItem[i].ValueComp = (ListCalItem[i].AD * CalibK) + CalibQ;
 				TT = ListCalItem[i].ValueTrue - ListCalItem[i].ValueComp;
 				ListCalItem[i].ErrorComp = (TT / Range) * 100;
-				if (Math.Abs(ListCalItem[i].ErrorComp) > ErrorCompMax) ErrorCompMax = Math.Abs(ListCalItem[i].ErrorComp);
+				ErrorCompMax = Math.Max(ErrorCompMax, Math.Abs(ListCalItem[i].ErrorComp));
 			}
 			OnLog(FileLog_Levels.Debug, $"[Calibration] SumXY={SumXY} SumX={SumX} SumY={SumY} SumXX={SumXX} K={CalibK} Q={CalibQ}\n");
 		}

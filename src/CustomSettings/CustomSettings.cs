@@ -370,14 +370,14 @@ namespace MiscLib.CustomSettings
             for (XmlNode nodeSection = (docElement != null) ? docElement.FirstChild : null; nodeSection != null; nodeSection = NextElement(nodeSection))
             {
                 // A section without a name attribute is skipped together with all its parameters.
-                XmlAttribute attrSectionName = nodeSection.Attributes["name"];
+                XmlAttribute attrSectionName = nodeSection.Attributes?["name"];
                 if (attrSectionName != null)
                 {
                     string sectionName = attrSectionName.Value;
 
                     for (XmlNode nodeParam = nodeSection.FirstChild; nodeParam != null; nodeParam = NextElement(nodeParam))
                     {
-                        XmlAttribute attrParamName = nodeParam.Attributes["name"];
+                        XmlAttribute attrParamName = nodeParam.Attributes?["name"];
                         if (attrParamName != null)
                         {
                             // A repeated name overwrites the earlier one, so the last occurrence

@@ -60,6 +60,8 @@ namespace MiscLib.Email
                 MM.Attachments.Add(new Attachment(AttachmentFileName));
             }
             Send(MM);
+            // Releases the attachment's file (Mono's MailMessage.Dispose leaves attachments open).
+            MM.Attachments.Dispose();
         }
 
         public void Send(String Subject, String Body)

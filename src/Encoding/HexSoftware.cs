@@ -142,7 +142,8 @@ namespace MiscLib.Encoding {
                                     break;
                                 }
 
-                            // Start address records (type 5) carry no image data and are ignored.
+                            // Start address records (types 3 and 5) carry no image data and are ignored.
+                            case 0x03:
                             case 0x05:
                             break;
                             default:

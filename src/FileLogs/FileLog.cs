@@ -61,21 +61,25 @@ namespace MiscLib.FileLogs
                 Body = $"{ProductName} {ProductVersion} Terminal at {DateTime.Now:s}",
             };
             // If nothing was written since the last Close, the path is null and the mail is sent
-            // without an attachment.
-            if (CurrentPathFileName != null)
+            // without an attachment. The lock keeps RowInsert on other threads out until the
+            // file is read.
+            lock (LockObject)
             {
-                // Close clears CurrentPathFileName, so the path is copied first. Closing flushes
-                // the buffered rows before the file is read; the next write reopens it in append
-                // mode.
-                var PathFileNameZip = CurrentPathFileName;
-                Close();
-                // Read log data from disk and close the WriteStream
-                var buf = File.ReadAllBytes(PathFileNameZip);
-                // The attachment reads from this in-memory copy, so the message does not keep the
-                // log file open.
-                var ms = new MemoryStream(buf);
-                System.Net.Mail.Attachment LogAttach = new System.Net.Mail.Attachment(ms, Path.GetFileName(PathFileNameZip));
-                Message.Attachments.Add(LogAttach);
+                if (CurrentPathFileName != null)
+                {
+                    // Close clears CurrentPathFileName, so the path is copied first. Closing flushes
+                    // the buffered rows before the file is read; the next write reopens it in append
+                    // mode.
+                    var PathFileNameZip = CurrentPathFileName;
+                    Close();
+                    // Read log data from disk and close the WriteStream
+                    var buf = File.ReadAllBytes(PathFileNameZip);
+                    // The attachment reads from this in-memory copy, so the message does not keep the
+                    // log file open.
+                    var ms = new MemoryStream(buf);
+                    System.Net.Mail.Attachment LogAttach = new System.Net.Mail.Attachment(ms, Path.GetFileName(PathFileNameZip));
+                    Message.Attachments.Add(LogAttach);
+                }
             }
             EmailSender.Send(Message);
         }
@@ -207,11 +211,14 @@ namespace MiscLib.FileLogs
         /// </summary>
         public void Close()
         {
-            LogWriter?.Flush();
-            LogWriter?.Close();
-            LogWriter?.Dispose();
-            LogWriter = null;
-            CurrentPathFileName = null;
+            lock (LockObject)
+            {
+                LogWriter?.Flush();
+                LogWriter?.Close();
+                LogWriter?.Dispose();
+                LogWriter = null;
+                CurrentPathFileName = null;
+            }
         }
         /// <summary>
         /// Removes every '\r', then writes the text one '\n'-terminated piece at a time, each as

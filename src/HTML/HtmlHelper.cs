@@ -1,4 +1,5 @@
 using System.Data;
+using System.Net;
 
 namespace MiscLib.HTML
 {
@@ -6,7 +7,7 @@ namespace MiscLib.HTML
     {
         /// <summary>
         /// Writes one header row of column names, then one row per DataRow with every column in
-        /// order. Zero rows gives only the header.
+        /// order, names and values HTML-encoded. Zero rows gives only the header.
         /// </summary>
         public static string ConvertDataTableToHTML(DataTable dt)
         {
@@ -15,7 +16,7 @@ namespace MiscLib.HTML
             //add header row
             html += "<TR>";
             for (int i = 0; i < dt.Columns.Count; i++)
-                html += "<TH><B>" + dt.Columns[i].ColumnName + "</B></TH>";
+                html += "<TH><B>" + WebUtility.HtmlEncode(dt.Columns[i].ColumnName) + "</B></TH>";
             html += "</TR>";
 
             //add rows
@@ -24,8 +25,8 @@ namespace MiscLib.HTML
                 html += "<TR>";
                 for (int j = 0; j < dt.Columns.Count; j++)
                 {
-                    // Each value is formatted with ToString, so DBNull gives an empty cell.
-                    html += string.Format("<TD>{0}</TD>", dt.Rows[i][j]);
+                    // Each value is formatted with ToString and HTML-encoded, so DBNull gives an empty cell.
+                    html += string.Format("<TD>{0}</TD>", WebUtility.HtmlEncode(dt.Rows[i][j].ToString()));
                 }
                 html += "</TR>";
             }

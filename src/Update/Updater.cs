@@ -297,8 +297,8 @@ namespace MiscLib.Update
         {
             if (!StopChecker)
             {
-                waitHandle.Reset();
                 waitHandle.WaitOne(span);
+                waitHandle.Reset();
             }
         }
 
@@ -366,7 +366,7 @@ namespace MiscLib.Update
                     fstream.Write(buffer, 0, Readed);
 
                     allDownloaded += Readed;
-                    OnDownloadingFile(Entry, Convert.ToInt32((((double)allDownloaded) / ((double)Entry.Size)) * 100.0));
+                    OnDownloadingFile(Entry, Entry.Size > 0 ? Convert.ToInt32((((double)allDownloaded) / ((double)Entry.Size)) * 100.0) : 100);
 
                     Readed = stream.Read(buffer, 0, buffer.Length);
                 }
@@ -485,6 +485,8 @@ namespace MiscLib.Update
 
                 checkerThread = null;
             }
+
+            waitHandle.Close();
 
 
 

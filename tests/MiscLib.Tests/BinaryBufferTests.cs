@@ -11,6 +11,12 @@ namespace MiscLib.Tests
     {
         public static TheoryData<bool> Orders => new TheoryData<bool> { false, true };
 
+        private class ShortReads : MemoryStream
+        {
+            public ShortReads(byte[] data) : base(data) { }
+            public override int Read(byte[] array, int offset, int count) => base.Read(array, offset, Math.Min(count, 3));
+        }
+
         private static byte[] Wire(bool big, params byte[] bigEndianBytes)
         {
             byte[] bytes = (byte[])bigEndianBytes.Clone();
@@ -95,8 +101,18 @@ namespace MiscLib.Tests
                 loaded.SetByte(0, 0x41);
                 loaded.ReadFrom(file);
                 Assert.Equal((byte)'a', loaded[0]);
+                loaded.ReadFrom(new ShortReads(buffer.ToArray()));
+                Assert.Equal(buffer.ToArray(), loaded.ToArray());
             }
             finally { File.Delete(file); }
+
+            var utf8 = new BinaryBuffer.BinaryBuffer { Encoding = System.Text.Encoding.UTF8 };
+            utf8.SetString(0, "é", 4);
+            utf8.SetVarString(4, "héllo");
+            utf8.SetNullString(14, "ü");
+            Assert.Equal("é", utf8.GetString(0, 4));
+            Assert.Equal("héllo", utf8.GetVarString(4));
+            Assert.Equal("ü", utf8.GetNullString(14, out count));
         }
 
         [Fact]
@@ -117,6 +133,7 @@ namespace MiscLib.Tests
             ":020000040001F9\n" +
             ":0400000001020304F2\n" +
             ":02000600AABB93\n" +
+            ":0400000312345678E5\n" +
             ":00000001FF\n";
 
         [Fact]
@@ -137,9 +154,9 @@ namespace MiscLib.Tests
             byte[] badCrc = System.Text.Encoding.ASCII.GetBytes(":0400000001020304F3\n");
             Assert.Throws<InvalidCRCException>(() => HexSoftware.ToBinary(badCrc));
 
-            byte[] unknown = System.Text.Encoding.ASCII.GetBytes(":0400000001020304F2\n:0400000312345678E5\n");
+            byte[] unknown = System.Text.Encoding.ASCII.GetBytes(":0400000001020304F2\n:0400000612345678E2\n");
             var ex = Assert.Throws<InvalidOperationException>(() => HexSoftware.ToBinary(unknown));
-            Assert.Equal("Unsupported record type '3' at line 2", ex.InnerException.Message);
+            Assert.Equal("Unsupported record type '6' at line 2", ex.InnerException.Message);
         }
     }
 }

@@ -31,6 +31,12 @@ namespace MiscLib.Tests
             data.Clear();
             Assert.Empty(data.ListCalItem);
             Assert.True(double.IsNaN(data.CalibK));
+            Assert.False(data.ErrorCompOverMax);
+
+            data.ItemAdd(3, 1, 1);
+            data.ItemAdd(3, 2, 2);
+            Assert.True(double.IsNaN(data.ErrorCompMax));
+            Assert.True(data.ErrorCompOverMax);
         }
     }
 }

@@ -106,12 +106,12 @@ namespace MiscLib.Tests
         public void DataTableBecomesHtmlTable()
         {
             var table = new DataTable();
-            table.Columns.Add("Name");
+            table.Columns.Add("R&D");
             table.Columns.Add("Value", typeof(int));
-            table.Rows.Add("a", 1);
+            table.Rows.Add("a<b", 1);
             table.Rows.Add("b", DBNull.Value);
-            Assert.Equal("<TABLE ID=\"T01\"><TR><TH><B>Name</B></TH><TH><B>Value</B></TH></TR>"
-                + "<TR><TD>a</TD><TD>1</TD></TR><TR><TD>b</TD><TD></TD></TR></TABLE>",
+            Assert.Equal("<TABLE ID=\"T01\"><TR><TH><B>R&amp;D</B></TH><TH><B>Value</B></TH></TR>"
+                + "<TR><TD>a&lt;b</TD><TD>1</TD></TR><TR><TD>b</TD><TD></TD></TR></TABLE>",
                 HtmlHelper.ConvertDataTableToHTML(table));
         }
     }

@@ -100,6 +100,7 @@ namespace MiscLib.Tests
                     Assert.Contains("Subject: With file", mail);
                     Assert.Contains("See attachment", mail);
                     Assert.Equal("attached text", Attachment(mail, Path.GetFileName(file)));
+                    using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
                 }
                 using (var smtp = new SmtpStandIn())
                 {
