@@ -69,11 +69,13 @@ namespace MiscLib.DataChart
         private void ValueDraw(System.Drawing.Graphics G, RectangleF RectF, int ID, String TT)
         {
             // Colours are taken by list index, so the order of insertion decides each segment's
-            // colour.
+            // colour; past the palette's end they start over.
             Color[] _Colors = Colors.GetColorsFromPalette(_Palette);
 
-            G.FillRectangle(new System.Drawing.SolidBrush(_Colors[ID]), RectF);
-            G.DrawString(TT, this.Font, new System.Drawing.SolidBrush(Color.Black), RectF, new StringFormat(StringFormat.GenericDefault) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center });
+            using var _Brush = new System.Drawing.SolidBrush(_Colors[ID % _Colors.Length]);
+            using var _Format = new StringFormat(StringFormat.GenericDefault) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+            G.FillRectangle(_Brush, RectF);
+            G.DrawString(TT, this.Font, Brushes.Black, RectF, _Format);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -82,7 +84,8 @@ namespace MiscLib.DataChart
             System.Drawing.Graphics _G = e.Graphics;
 
             /* Draw the border */
-            _G.DrawRectangle(new System.Drawing.Pen(this._BorderColor,this._BorderWidth), 0, 0, Width - 1, Height - 1);
+            using (var _Pen = new System.Drawing.Pen(this._BorderColor, this._BorderWidth))
+                _G.DrawRectangle(_Pen, 0, 0, Width - 1, Height - 1);
 
             // The inner area excludes the padding and the border on both sides. For example, Width
             // 100, no padding and border 1 give a width of 98.
@@ -95,8 +98,8 @@ namespace MiscLib.DataChart
                 foreach(DataLinearPieControlPair _Element in this._ListValue)
                 {
                     // Each width is proportional to the value's share of the sum. Values 1 and 3
-                    // in a width of 200 give 50 and 150.
-                    float _W = (float)((_Element.Value / _ValueSum) * _RectF.Width);
+                    // in a width of 200 give 50 and 150. A zero sum gives zero widths.
+                    float _W = _ValueSum == 0 ? 0 : (float)((_Element.Value / _ValueSum) * _RectF.Width);
                     RectangleF _RR = new RectangleF(_X, Padding.Top + _BorderWidth, _W, _RectF.Height);
                     ValueDraw(_G, _RR, ID, _Element.Name);
                     // Segments are laid out left to right, and each one starts where the previous

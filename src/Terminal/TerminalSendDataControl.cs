@@ -105,8 +105,7 @@ namespace MiscLib.Terminal
         private bool KeyHandled = false;
 
         /// <summary>
-        /// The event is raised even when hex parsing fails. Data then keeps whatever
-        /// SendDataEventArgs holds by default.
+        /// In hex mode, text that does not parse raises no event.
         /// </summary>
         private void SendDataCommand()
         {
@@ -133,8 +132,10 @@ namespace MiscLib.Terminal
                 {
                     EA.Data = MiscLib.BinaryBuffer.ByteArrayConvert.HexStringToByteArray(Txb_SendData.Text);
                 }
-                catch (FormatException)
+                catch (Exception ex) when (ex is FormatException || ex is ArgumentOutOfRangeException)
                 {
+                    // Text that is not hex, or of odd length, sends nothing.
+                    return;
                 }
             }
             EA.SendDT = DateTime.Now;

@@ -76,7 +76,7 @@ namespace MiscLib.ToolStripStatusItem
         {
             InitializeComponent();
 
-            NewTimer = new Timer();
+            NewTimer = new Timer(components);
             NewTimer.Tick += new EventHandler(Handler_Tick);
         }
 
@@ -89,7 +89,7 @@ namespace MiscLib.ToolStripStatusItem
             container.Add(this);
             InitializeComponent();
 
-            NewTimer = new Timer();
+            NewTimer = new Timer(components);
             NewTimer.Tick += new EventHandler(Handler_Tick);
         }
 

@@ -130,6 +130,10 @@ namespace MiscLib.Tests
                 Assert.InRange(Width(colors[1]), 99, 101);
                 pie.Clear();
                 Assert.Equal(0, Width(colors[0]));
+
+                // Past the palette's end the colours start over.
+                for (int i = 0; i <= colors.Length; i++) pie.Add("v" + i, 1);
+                Assert.InRange(Width(colors[0]), 2 * 200 / (colors.Length + 1) - 2, 2 * 200 / (colors.Length + 1) + 2);
             }
             Assert.All(Enum.GetValues(typeof(ChartColorPalette)).Cast<ChartColorPalette>(),
                 palette => Assert.True(Colors.GetColorsFromPalette(palette).Length >= 6));

@@ -50,10 +50,13 @@ namespace MiscLib.Tests
             PressReturn();
             Assert.Equal("...", Captions[2]);
 
+            // Text that is not hex sends nothing and takes no button.
             Type("zz");
             PressReturn();
-            Assert.Empty(sent[3].Data);
-            Assert.Equal("", Captions[2]);
+            Type("ABC");
+            PressReturn();
+            Assert.Equal(3, sent.Count);
+            Assert.Equal("...", Captions[2]);
         }
 
         [Fact]

@@ -71,7 +71,8 @@ namespace MiscLib.Clocks.Controls
 		{ //Line from the Center
 			// Angles are clockwise from 12, so X uses sin and Y uses minus cos. The line also runs
 			// back past the center by a ninth of its length as a tail.
-			e.Graphics.DrawLine(new Pen(color, fThickness),
+			using var pen = new Pen(color, fThickness);
+			e.Graphics.DrawLine(pen,
 				(fCenterX - (float)(fLength / 9 * Math.Sin(fRadians))), //Backward line to balance string
 				(fCenterY + (float)(fLength / 9 * Math.Cos(fRadians))),
 				(fCenterX + (float)(fLength * Math.Sin(fRadians))),
@@ -93,7 +94,8 @@ namespace MiscLib.Clocks.Controls
 			PointF cent4 = new PointF((float)(fCenterX - fThickness * 4 * Math.Sin(fRadians)),
 											(float)(fCenterY + fThickness * 4 * Math.Cos(fRadians)));
 			PointF[] pts = new[] { cent1, cent4, cent2, cent3 };
-			e.Graphics.FillPolygon(new SolidBrush(color), pts);
+			using var brush = new SolidBrush(color);
+			e.Graphics.FillPolygon(brush, pts);
 		}
 		#endregion
 
@@ -101,6 +103,8 @@ namespace MiscLib.Clocks.Controls
 		public ClockAnalog1Control()
 		{
 			InitializeComponent();
+			// Started once here, so a later Stop holds through resizes.
+			Tmr_Refresh.Start();
 		}
 
 		private void ClockAnalogControl_Load(object sender, EventArgs e)
@@ -124,13 +128,14 @@ namespace MiscLib.Clocks.Controls
 			//Second Hand
 			DrawLine(fSecThickness, fSecLength, secColor, fSecondHand, e);
 			//Ticks
+			using var ticksPen = new Pen(ticksColor, fTicksThickness);
 			for (int i = 0; i < 60; i++)
 			{
 				// Five-minute marks run from radius/1.5 in to /1.65, and the others only to /1.55.
 				// With 5-minute ticks off, those positions fall through to the short style.
 				if (bDraw5MinuteTicks && i % 5 == 0)
 				{
-					e.Graphics.DrawLine(new Pen(ticksColor, fTicksThickness),
+					e.Graphics.DrawLine(ticksPen,
 											 fCenterX + (float)(fRadius / 1.5f * Math.Sin(i * 6 * PI / 180)),
 											 fCenterY - (float)(fRadius / 1.5f * Math.Cos(i * 6 * PI / 180)),
 											 fCenterX + (float)(fRadius / 1.65f * Math.Sin(i * 6 * PI / 180)),
@@ -139,7 +144,7 @@ namespace MiscLib.Clocks.Controls
 				}
 				else if (bDraw1MinuteTicks)
 				{
-					e.Graphics.DrawLine(new Pen(ticksColor, fTicksThickness),
+					e.Graphics.DrawLine(ticksPen,
 										 fCenterX + (float)(fRadius / 1.5f * Math.Sin(i * 6 * PI / 180)),
 										 fCenterY - (float)(fRadius / 1.5f * Math.Cos(i * 6 * PI / 180)),
 										 fCenterX + (float)(fRadius / 1.55f * Math.Sin(i * 6 * PI / 180)),
@@ -148,7 +153,8 @@ namespace MiscLib.Clocks.Controls
 				}
 			}
 			//Center Circle
-			e.Graphics.FillEllipse(new SolidBrush(circleColor),
+			using var circleBrush = new SolidBrush(circleColor);
+			e.Graphics.FillEllipse(circleBrush,
 				fCenterX - fCenterCircleRadius / 2,
 				fCenterY - fCenterCircleRadius / 2,
 				fCenterCircleRadius, fCenterCircleRadius);
@@ -173,8 +179,6 @@ namespace MiscLib.Clocks.Controls
 			fMinThickness = this.Height / 150f;
 			fSecThickness = this.Height / 200f;
 			fCenterCircleRadius = (this.Height / 50);
-			//Restart Refresh Timer
-			Tmr_Refresh.Start();
 		}
 
 		/// <summary>

@@ -74,7 +74,7 @@ namespace MiscLib.Clocks.Controls
 
 			// The face repaints each second and reads DateTime.Now on every paint, so no drift
 			// builds up.
-			Tmr_Refresh = new Timer { Interval = 1000 };
+			Tmr_Refresh = new Timer(components) { Interval = 1000 };
 			Tmr_Refresh.Tick += OnTimerTick;
 			Tmr_Refresh.Start();
 		}

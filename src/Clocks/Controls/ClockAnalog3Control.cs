@@ -80,6 +80,7 @@ namespace MiscLib.Clocks.Controls
 			g.DrawEllipse( System.Drawing.Pens.Black, centerX - radius, centerY - radius, radius * 2, radius * 2 );
 
 			// прорисовка минутных и часовых засечек часов
+			using var ticksPen = new System.Drawing.Pen( TicksColor, 2 );
 			for( int i = 0; i < 60; i++ )
 			{
 				// Each tick runs from the rim inward to 0.9 of the radius at 6 degrees per step.
@@ -87,7 +88,7 @@ namespace MiscLib.Clocks.Controls
 				// branch.
 				if( Minute5TicksEnabled && i % 5 == 0 )
 				{
-					g.DrawLine( new System.Drawing.Pen( TicksColor, 2 ),
+					g.DrawLine( ticksPen,
 						centerX + ( float )( radius * 1f * Math.Sin( i * 6 * Math.PI / 180 ) ),
 						centerY - ( float )( radius * 1f * Math.Cos( i * 6 * Math.PI / 180 ) ),
 						centerX + ( float )( radius * 0.9f * Math.Sin( i * 6 * Math.PI / 180 ) ),
@@ -95,7 +96,7 @@ namespace MiscLib.Clocks.Controls
 				}
 				else if( Minute1TicksEnabled )
 				{
-					g.DrawLine( new System.Drawing.Pen( TicksColor, 2 ),
+					g.DrawLine( ticksPen,
 						centerX + ( float )( radius * 1f * Math.Sin( i * 6 * Math.PI / 180 ) ),
 						centerY - ( float )( radius * 1f * Math.Cos( i * 6 * Math.PI / 180 ) ),
 						centerX + ( float )( radius * 0.9f * Math.Sin( i * 6 * Math.PI / 180 ) ),
@@ -103,7 +104,8 @@ namespace MiscLib.Clocks.Controls
 				}
 			}
 
-			g.FillEllipse( new SolidBrush( CentralCircleColor ),
+			using( var circleBrush = new SolidBrush( CentralCircleColor ) )
+				g.FillEllipse( circleBrush,
 				centerX - HandleSize / 2, centerY - HandleSize / 2,
 				HandleSize, HandleSize );
 
@@ -126,9 +128,11 @@ namespace MiscLib.Clocks.Controls
 
 
 			g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-			DrawHand( g, fHour, radius * 0.6f, centerX, centerY, new Pen( System.Drawing.Color.Black, 3 ) );
-			DrawHand( g, fMin, radius * 0.7f, centerX, centerY, new Pen( System.Drawing.Color.Blue, 2 ) );
-			DrawHand( g, fSec, radius * 0.9f, centerX, centerY, new Pen( System.Drawing.Color.Red ) );
+			using var hourPen = new Pen( System.Drawing.Color.Black, 3 );
+			using var minPen = new Pen( System.Drawing.Color.Blue, 2 );
+			DrawHand( g, fHour, radius * 0.6f, centerX, centerY, hourPen );
+			DrawHand( g, fMin, radius * 0.7f, centerX, centerY, minPen );
+			DrawHand( g, fSec, radius * 0.9f, centerX, centerY, System.Drawing.Pens.Red );
 		}
 		private void DrawPolygon( float CenterX, float CenterY,
 			float fThickness, float fLength, Color CC, float fRadians, Graphics g )
@@ -179,7 +183,7 @@ namespace MiscLib.Clocks.Controls
 
 		void DrawDiff( Graphics g, int centerX, int centerY, int radius, TimeSpan Diff )
 		{
-			StringFormat sf = new StringFormat()
+			using StringFormat sf = new StringFormat()
 			{
 				Alignment = StringAlignment.Center,
 				LineAlignment = StringAlignment.Center
@@ -204,8 +208,8 @@ namespace MiscLib.Clocks.Controls
 			float fs = ( float )( radius * 0.25 );
 			if( fs > 16 ) fs = 12;
 
-			g.DrawString( s, new Font( "Tahoma", fs, FontStyle.Regular ),
-				new SolidBrush( System.Drawing.Color.Black ),
+			using var font = new Font( "Tahoma", fs, FontStyle.Regular );
+			g.DrawString( s, font, System.Drawing.Brushes.Black,
 				centerX, centerY + ( float )( radius * 0.4 ), sf );
 		}
 

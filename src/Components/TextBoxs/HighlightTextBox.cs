@@ -61,7 +61,7 @@ namespace MiscLib.Components.TextBoxs
         }
         private void TimerInitialize()
         {
-            _timer = new System.Windows.Forms.Timer();
+            _timer = new System.Windows.Forms.Timer(components);
             _timer.Tick += _timer_Tick;
             // These match the DefaultValue attributes above, so the designer treats them as
             // defaults and does not write them out.

@@ -117,7 +117,7 @@ namespace WeatherLib.Controls
 
             // Ticks use plain screen angles from the +X axis. Each set repeats at its own step, so
             // it does not matter that labels and hand use compass orientation instead.
-            G.DrawEllipse(new Pen(Color.Black, 2), CX - Radius, CY - Radius, 2 * Radius, 2 * Radius);
+            using (var RimPen = new Pen(Color.Black, 2)) G.DrawEllipse(RimPen, CX - Radius, CY - Radius, 2 * Radius, 2 * Radius);
             for (A = 0; A <= 3; A++)
             {
                 var W = (float)(Radius * 0.05);
@@ -125,7 +125,7 @@ namespace WeatherLib.Controls
                 Y1 = (float)(Math.Sin(A * 90 * Math.PI / 180) * Radius * 0.9f + CY);
                 X2 = (float)(Math.Cos(A * 90 * Math.PI / 180) * Radius + CX);
                 Y2 = (float)(Math.Sin(A * 90 * Math.PI / 180) * Radius + CY);
-                G.DrawLine(new Pen(Color.Black, W), X1, Y1, X2, Y2);
+                using (var TickPen = new Pen(Color.Black, W)) G.DrawLine(TickPen, X1, Y1, X2, Y2);
             }
 
             for (A = 0; A <= 11; A++)
@@ -138,7 +138,7 @@ namespace WeatherLib.Controls
                     Y1 = (float)(Math.Sin(A * 30 * Math.PI / 180) * Radius * 0.9f + CY);
                     X2 = (float)(Math.Cos(A * 30 * Math.PI / 180) * Radius + CX);
                     Y2 = (float)(Math.Sin(A * 30 * Math.PI / 180) * Radius + CY);
-                    G.DrawLine(new Pen(Color.Black, W), X1, Y1, X2, Y2);
+                    using (var TickPen = new Pen(Color.Black, W)) G.DrawLine(TickPen, X1, Y1, X2, Y2);
                 }
             }
 
@@ -153,14 +153,14 @@ namespace WeatherLib.Controls
                     Y1 = (float)(Math.Sin(A * 6 * Math.PI / 180) * Radius * 0.95f + CY);
                     X2 = (float)(Math.Cos(A * 6 * Math.PI / 180) * Radius + CX);
                     Y2 = (float)(Math.Sin(A * 6 * Math.PI / 180) * Radius + CY);
-                    G.DrawLine(new Pen(Color.Gray, W), X1, Y1, X2, Y2);
+                    using (var TickPen = new Pen(Color.Gray, W)) G.DrawLine(TickPen, X1, Y1, X2, Y2);
                 }
             }
         }
 
         private void Number_Draw(Graphics G, int CX, int CY, int Radius)
         {
-            var Alignment = new StringFormat();
+            using var Alignment = new StringFormat();
             Alignment.Alignment = StringAlignment.Center;
             Alignment.LineAlignment = StringAlignment.Center;
 
@@ -173,7 +173,7 @@ namespace WeatherLib.Controls
                     // matching compass bearings; A = 3 is 90°, drawn to the right and labelled E.
                     float X = (float)(Math.Sin(A * 30 * Math.PI / 180) * Radius * 0.75 + CX);
                     float Y = (float)(-Math.Cos(A * 30 * Math.PI / 180) * Radius * 0.75 + CY);
-                    G.DrawString(WS, new Font("Tahoma", (float)(Radius * 0.15), FontStyle.Bold), new SolidBrush(Color.Red), X, Y, Alignment);
+                    using (var LabelFont = new Font("Tahoma", (float)(Radius * 0.15), FontStyle.Bold)) G.DrawString(WS, LabelFont, Brushes.Red, X, Y, Alignment);
                 }
             }
         }
@@ -217,13 +217,14 @@ namespace WeatherLib.Controls
                 Ft = new Font(_ValueFont.Name, _ValueFont.Size);
             }
             // Alpha 192 of the back colour lets the hand show faintly through the box.
-            G.FillRectangle(new SolidBrush(Color.FromArgb(192, BackColor)), RectF);
+            using (var Fill = new SolidBrush(Color.FromArgb(192, BackColor))) G.FillRectangle(Fill, RectF);
             StringFormat Alignment;
             Alignment = new StringFormat();
             Alignment.Alignment = StringAlignment.Center;
             Alignment.LineAlignment = StringAlignment.Center;
             G.DrawString(ValueStr, Ft, Brushes.Black, RectF, Alignment);
-       
+            Ft.Dispose();
+            Alignment.Dispose();
         }
 
         private void Hand_Draw(Graphics G, int CX, int CY, int Radius)
@@ -235,7 +236,7 @@ namespace WeatherLib.Controls
             // start.
             float X2 = (float)(Math.Cos(TetaHand) * Radius * 0.85 );
             float Y2 = (float)(Math.Sin(TetaHand) * Radius * 0.85 );
-            G.DrawLine(new Pen(Brushes.YellowGreen, 4), CX + X2, CY + Y2, CX, CY);
+            using (var HandPen = new Pen(Brushes.YellowGreen, 4)) G.DrawLine(HandPen, CX + X2, CY + Y2, CX, CY);
         }
 
         private Color GetSpeedColor(double speed)
