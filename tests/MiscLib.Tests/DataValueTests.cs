@@ -72,7 +72,14 @@ namespace MiscLib.Tests
 
                 counter.Value = 0.5;
                 Assert.Equal(5, counter.IntegerDigit);
+
+                // Without a flash a new value still repaints, and a control too short for its
+                // tiles paints without them.
+                counter.HighlightTime = 0;
+                Assert.True(Ui.Paints(counter, () => counter.Value = 2.5) > 0);
             }
+            using (var tiny = new DataValueCounter2Control { Size = new Size(1, 1) })
+                Ui.Render(tiny);
         }
 
         [Fact]
@@ -89,7 +96,15 @@ namespace MiscLib.Tests
                 led.HighlightType = DataValueLedControl.HighlightTypes.None;
                 led.Value = -1;
                 Assert.Equal(Color.LightGray.ToArgb(), Centre().ToArgb());
+
+                // Without a flash a new value still repaints, and a lamp with no room draws its
+                // percentage without failing.
+                led.HighlightType = DataValueLedControl.HighlightTypes.ValueChange;
+                led.HighlightTime = 0;
+                Assert.True(Ui.Paints(led, () => led.Value = 2) > 0);
             }
+            using (var tiny = new DataValueLedControl { ValueType = DataValueLedControl.ValueTypes.Pwm, Size = new Size(200, 1) })
+                Ui.Render(tiny);
         }
 
         [Fact]
@@ -107,6 +122,8 @@ namespace MiscLib.Tests
                 Assert.True(Ui.Pump(() => Ui.Count(Ui.Render(text), Color.Gray) > 100));
 
                 text.HighlightTime = 0;
+                Assert.Equal(1, Ui.Paints(text, () => text.Value = 4.5));
+                Assert.Equal(1, Ui.Paints(text, () => text.ValueStr = "x"));
                 text.Error = true;
                 Assert.True(Ui.Count(Ui.Render(text), Color.Red) > 100);
             }

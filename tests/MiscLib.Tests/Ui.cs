@@ -60,5 +60,23 @@ namespace MiscLib.Tests
             Application.DoEvents();
             return form;
         }
+
+        /// <summary>
+        /// Counts the paints that a change makes while the control is on screen; the control
+        /// leaves the form undisposed.
+        /// </summary>
+        public static int Paints(Control control, Action change)
+        {
+            int paints = 0;
+            PaintEventHandler count = (s, e) => paints++;
+            using (Form form = Show(control))
+            {
+                control.Paint += count;
+                change();
+                control.Paint -= count;
+                form.Controls.Remove(control);
+            }
+            return paints;
+        }
     }
 }

@@ -156,7 +156,7 @@ namespace MiscLib.DataValue.Controls
                     // Runs before highlighting so any growth in IntegerDigit, and the background
                     // rebuild it triggers, happens before the repaint.
                     Digit_Check(_Value);
-                    if (_HighlightType == HighlightTypes.ValueChange) { HighlightStart(); }
+                    if (_HighlightType == HighlightTypes.ValueChange) { HighlightStart(); } else { Refresh(); }
                 }
                 // ValueNew flashes on every assignment. ValueChange flashes only on a differing
                 // value, and NaN always differs from itself.
@@ -183,7 +183,7 @@ namespace MiscLib.DataValue.Controls
         {
             InitializeComponent();
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
-            HighlightTimer = new Timer();
+            HighlightTimer = new Timer(components);
             HighlightTimer.Tick += new EventHandler(HighlightTimer_Tick);
         }
 
@@ -313,21 +313,23 @@ namespace MiscLib.DataValue.Controls
             float DigitH = Math.Max(ValueRect.Height, 0);
             SizeF StandardDS = G.MeasureString("0", Font);
             // Scales the font so one "0" fits the tile in both directions; the tighter ratio wins.
+            // A tile of no size still gets a 1 px font, as a Font needs a positive size.
             float DigitAdj = Math.Min((DigitW / StandardDS.Width), (DigitH / StandardDS.Height));
-            Font DigitF = new Font(Font.Name, DigitAdj * Font.Size, Font.Style | FontStyle.Bold, GraphicsUnit.Pixel);
+            using Font DigitF = new Font(Font.Name, Math.Max(DigitAdj * Font.Size, 1), Font.Style | FontStyle.Bold, GraphicsUnit.Pixel);
 
             if (_BackgroundDrawNeed)
             {
                 _BackgroundDrawNeed = false;
                 // The bitmap matches the current control size. OnResize requests a rebuild so it
                 // never lags behind.
+                _BackgroundBitmap?.Dispose();
                 _BackgroundBitmap = new Bitmap(Width, Height, G);
-                Graphics BMG = Graphics.FromImage(_BackgroundBitmap);
+                using Graphics BMG = Graphics.FromImage(_BackgroundBitmap);
 
-                BMG.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+                using (var BackBrush = new SolidBrush(BackColor)) BMG.FillRectangle(BackBrush, ClientRectangle);
                 if (_BorderWidth > 0)
                 {
-                    Pen p = new Pen(_BorderColor, _BorderWidth);
+                    using Pen p = new Pen(_BorderColor, _BorderWidth);
                     // Offsets by half the pen width, using integer division: width 3 gives offset
                     // 1.
                     BMG.DrawRectangle(p, _BorderWidth / 2, _BorderWidth / 2, Width - _BorderWidth, Height - _BorderWidth);
@@ -421,15 +423,16 @@ namespace MiscLib.DataValue.Controls
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             // The cached bitmap depends on Width and Height, so every resize rebuilds it.
             Refresh(true);
         }
 
         private void Digit_Check(double Val)
         {
-            // Only values above 1 can widen the display. Zero, negatives and fractions never
-            // change IntegerDigit.
-            if (Val > 1)
+            // Only magnitudes above 1 can widen the display. Zero and fractions never change
+            // IntegerDigit.
+            if (Math.Abs(Val) > 1)
             {
                 double log10 = Math.Log10(Math.Abs(Val));
                 int fl = (int)(Math.Floor(log10)) + 1;
@@ -453,10 +456,10 @@ namespace MiscLib.DataValue.Controls
                 _ValueIsHighlight = true;
                 HighlightTimer.Interval = _HighlightTime;
                 HighlightTimer.Start();
-                // Rebuilds the background only in the designer. At run time only the digits are
-                // repainted in the highlight colour.
-                Refresh(this.DesignMode);
             }
+            // Rebuilds the background only in the designer. At run time only the digits are
+            // repainted, in the highlight colour while it lasts.
+            Refresh(this.DesignMode);
         }
         private void Text_Draw(Graphics G, RectangleF RectF, TextPositions TP, string TT)
         {
@@ -470,8 +473,9 @@ namespace MiscLib.DataValue.Controls
         }
         private void Digit_Draw(Graphics G, RectangleF RF, Font CF, Color DC, string DS)
         {
-            Brush TB = new SolidBrush(DC);
-            G.DrawString(DS, CF, TB, RF, new StringFormat(StringFormat.GenericTypographic) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center });
+            using Brush TB = new SolidBrush(DC);
+            using var SF = new StringFormat(StringFormat.GenericTypographic) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+            G.DrawString(DS, CF, TB, RF, SF);
         }
         private void Unit_Draw(Graphics G, RectangleF RectF, string U)
         {

@@ -328,10 +328,10 @@ namespace MiscLib.DataValue.Controls
 
                 HighlightTimer.Interval = _HighlightTime;
                 HighlightTimer.Start();
-
-                //  Design need BackRefresh = true
-                Refresh(DesignMode);
             }
+
+            //  Design need BackRefresh = true
+            Refresh(DesignMode);
         }
 
         /// <summary>
@@ -408,8 +408,8 @@ namespace MiscLib.DataValue.Controls
                 LedColor = Value > 0 ? _LedOnColor : _LedOffColor;
             }
 
-            G.FillEllipse(new SolidBrush(LedColor), Center.X - Radius, Center.Y - Radius, 2 * Radius, 2 * Radius);
-            G.DrawEllipse(new Pen(_BorderColor, 2), Center.X - Radius, Center.Y - Radius, 2 * Radius, 2 * Radius);
+            using (var LedBrush = new SolidBrush(LedColor)) G.FillEllipse(LedBrush, Center.X - Radius, Center.Y - Radius, 2 * Radius, 2 * Radius);
+            using (var LedPen = new Pen(_BorderColor, 2)) G.DrawEllipse(LedPen, Center.X - Radius, Center.Y - Radius, 2 * Radius, 2 * Radius);
         }
 
         private void Value_Draw(Graphics G, RectangleF RectF)
@@ -418,7 +418,8 @@ namespace MiscLib.DataValue.Controls
             // Измерить размер строки для заданного шрифта
             SizeF TextSize = G.MeasureString(TEXT, Font, -1, StringFormat.GenericDefault);
             // Вычислить шрифт строки для максимального заполнения габарита
-            Font Font1 = new Font(Font.Name, Font.Size * RectF.Width / TextSize.Width * 0.95f, FontStyle.Bold);
+            // A lamp of no size still gets a 1 pt font, as a Font needs a positive size.
+            using Font Font1 = new Font(Font.Name, Math.Max(Font.Size * RectF.Width / TextSize.Width * 0.95f, 1), FontStyle.Bold);
 
             G.DrawString(TEXT, Font1, Brushes.Black, RectF,
                 new StringFormat(StringFormat.GenericDefault)
@@ -487,7 +488,7 @@ namespace MiscLib.DataValue.Controls
             SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
 
             //	Highlight behavior creation
-            HighlightTimer = new Timer();
+            HighlightTimer = new Timer(components);
             HighlightTimer.Tick += new EventHandler(HighlightTimer_Tick);
         }
 
@@ -533,7 +534,7 @@ namespace MiscLib.DataValue.Controls
                     break;
 
                 case TextPositions.Left:
-                    HeaderRect = new RectangleF(_BorderWidth + Padding.Left, _BorderWidth + Padding.Top, HeaderSize.Height, Height - _BorderWidth - Padding.Left - Padding.Right - _BorderWidth);
+                    HeaderRect = new RectangleF(_BorderWidth + Padding.Left, _BorderWidth + Padding.Top, HeaderSize.Height, Height - _BorderWidth - Padding.Top - Padding.Bottom - _BorderWidth);
 
                     if (_DateTimeStateView == DateTimeStateViews.None)
                     {
@@ -571,9 +572,10 @@ namespace MiscLib.DataValue.Controls
 
                 // The bitmap is sized to the control, so any size change must set
                 // _BackgroundDrawNeed before the next paint.
+                _BackgroundBitmap?.Dispose();
                 _BackgroundBitmap = new Bitmap(Width, Height, G);      //   Для совместимости с форматом используемым экраном G
 
-                Graphics TG = Graphics.FromImage(_BackgroundBitmap);   //   При построении G создается соглашение о пределах координат - По размеру
+                using Graphics TG = Graphics.FromImage(_BackgroundBitmap);   //   При построении G создается соглашение о пределах координат - По размеру
                 TG.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
                 if (_BorderWidth > 0)
                 {
@@ -639,6 +641,7 @@ namespace MiscLib.DataValue.Controls
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             Refresh(true);
         }
 

@@ -130,7 +130,7 @@ namespace MiscLib.DataValue.Controls
         [DefaultValue("")]
         [Category("ValueText Value")]
         public String ValueStr { get { return _ValueStr; } set { if (value != _ValueStr) { _ValueStr = value; HighlightStart(); } } }
-        [DefaultValue(typeof(Color), "Gray")]
+        [DefaultValue(typeof(Color), "Control")]
         [Category("ValueText Value")]
         public Color ValueBackColor
         {
@@ -162,7 +162,7 @@ namespace MiscLib.DataValue.Controls
         {
             InitializeComponent();
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
-            HighlightTimer = new Timer();
+            HighlightTimer = new Timer(components);
             HighlightTimer.Tick += new EventHandler(HighlightTimer_Tick);
         }
 
@@ -175,7 +175,7 @@ namespace MiscLib.DataValue.Controls
             {
                 // The pen is centred on its path, so offsetting by half the width keeps the stroke
                 // inside. For width 4 the rectangle starts at 2,2 and is Width-4 by Height-4.
-                G.DrawRectangle(new Pen(_BorderColor, _BorderWidth), _BorderWidth / 2f, _BorderWidth / 2f, this.Width - _BorderWidth, this.Height - _BorderWidth);
+                using (var BorderPen = new Pen(_BorderColor, _BorderWidth)) G.DrawRectangle(BorderPen, _BorderWidth / 2f, _BorderWidth / 2f, this.Width - _BorderWidth, this.Height - _BorderWidth);
             }
             RectangleF TextRect, ValueRect;
 
@@ -272,8 +272,8 @@ namespace MiscLib.DataValue.Controls
                 _ValueIsHighlight = true;
                 HighlightTimer.Interval = _HighlightTime;
                 HighlightTimer.Start();
-                Refresh();
             }
+            Refresh();
         }
         #endregion
 
@@ -292,14 +292,16 @@ namespace MiscLib.DataValue.Controls
             float AdjTextSize = this._TextAutoSize ? Math.Min(AdjR2, AdjR1) : 1;
 
             F = new Font(this.Font.Name, this.Font.Size * AdjTextSize);
-            G.DrawString(TT, F, System.Drawing.Brushes.Black, RectF, new StringFormat(StringFormat.GenericDefault) { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Center });
+            using (F)
+            using (var SF = new StringFormat(StringFormat.GenericDefault) { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Center })
+                G.DrawString(TT, F, System.Drawing.Brushes.Black, RectF, SF);
         }
 
         private void Value_Draw(Graphics G, RectangleF RectF, Color BC, string TT)
         {
             // Nothing is drawn once the box collapses below one pixel.
             if ((RectF.Height < 1) || (RectF.Width < 1)) return;
-            G.FillRectangle(new SolidBrush(BC), RectF);
+            using (var BackBrush = new SolidBrush(BC)) G.FillRectangle(BackBrush, RectF);
 
             // The height ratio is divided by the line count, so the two-line DateTime view gets
             // half the height per line.
@@ -311,11 +313,12 @@ namespace MiscLib.DataValue.Controls
             if (float.IsNaN(AdjR2)) AdjR2 = 1;
             float adjTextSize = this._TextAutoSize ? Math.Min(AdjR2, AdjR1) : 1;
 
-            Font F = new Font(this.Font.Name, this.Font.Size * adjTextSize);
+            using Font F = new Font(this.Font.Name, this.Font.Size * adjTextSize);
 
             G.SmoothingMode = SmoothingMode.HighQuality;
             G.PixelOffsetMode = PixelOffsetMode.HighQuality;
-            G.DrawString(TT, F, new SolidBrush(this._ValueForeColor), RectF, new StringFormat(StringFormat.GenericDefault) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center });
+            using var ForeBrush = new SolidBrush(this._ValueForeColor);
+            G.DrawString(TT, F, ForeBrush, RectF, new StringFormat(StringFormat.GenericDefault) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center });
         }
 
         protected override void Dispose(bool disposing)
