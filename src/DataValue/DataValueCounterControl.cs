@@ -23,6 +23,7 @@ namespace MiscLib.DataValue
         //PictureBox個数の生成（整数部）
         void PicIntegerCreate(int Value)
         {
+            if (PicIntegerDigit != null) foreach (PictureBox pic in PicIntegerDigit) pic.Dispose();
             PicIntegerDigit = new PictureBox[Value];
             for (int inc = 0; inc < Value; inc++)
             {
@@ -41,6 +42,7 @@ namespace MiscLib.DataValue
         //PictureBox個数の生成（小数部）
         void PicDecimalCreate(int Value)
         {
+            if (PicDecimalDigit != null) foreach (PictureBox pic in PicDecimalDigit) pic.Dispose();
             PicDecimalDigit = new PictureBox[Value];
             for (int inc = 0; inc < Value; inc++)
             {
@@ -173,10 +175,11 @@ namespace MiscLib.DataValue
                 double value = MyValue;
                 double checkdigit = Math.Pow(10, MyIntegerDigit);
 
-                // Only values below 10^IntegerDigit are drawn. For example, with 3 integer digits
-                // the limit is 1000, so 999.5 is shown while 1000 leaves the previous images in
-                // place.
-                if (value < checkdigit)
+                // Only values from 0 to below 10^IntegerDigit, once rounded to the decimal digits,
+                // are drawn. For example, with 3 integer and 2 decimal digits the limit is 1000,
+                // so 999.5 is shown while 999.999, 1000 and negative values leave the previous
+                // images in place.
+                if (value >= 0 && Math.Round(value, MyDecimalDigit, MidpointRounding.AwayFromZero) < checkdigit)
                 {
                     string digit = "";
                     int inc = MyIntegerDigit;

@@ -87,7 +87,7 @@ namespace MiscLib.DataValue
         /// Value on new color time.
         /// </summary>
         [Category("MyCategory")]
-        public int ValueColorTime { get; set; }
+        public int ValueColorTime { get; set; } = 500;
 
         /// <summary>
         /// Data Format in Numeric.
@@ -126,12 +126,13 @@ namespace MiscLib.DataValue
             {
                 _New = false;
 
-                // A change during a running flash does not restart it, so each flash ends 500 ms
-                // after its first change. This interval overrides the designer's 1000 ms.
+                // A change during a running flash does not restart it, so each flash ends
+                // ValueColorTime ms (500 by default) after its first change. This interval
+                // overrides the designer's 1000 ms.
                 if (!Tmr_NewValue.Enabled)
                 {
                     // Set Yellow back color
-                    Tmr_NewValue.Interval = 500;
+                    Tmr_NewValue.Interval = ValueColorTime;
                     Tmr_NewValue.Enabled = true;
                     // The colour is saved only while the timer is off, so the saved colour is
                     // never the flash yellow itself.

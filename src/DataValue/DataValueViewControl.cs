@@ -136,7 +136,7 @@ namespace MiscLib.DataValue
         /// Value on new color time.
         /// </summary>
         [Category("MyCategory")]
-        public int ValueColorTime { get; set; }
+        public int ValueColorTime { get; set; } = 500;
 
         /// <summary>
         /// Data Format in Numeric terms. Null by default.
@@ -212,12 +212,12 @@ namespace MiscLib.DataValue
 
             _New = false;
 
-            // A change during a running flash does not restart it; the flash ends 500 ms after its
+            // A change during a running flash does not restart it; the flash ends ValueColorTime ms after its
             // first change.
             if (!Tmr_NewValue.Enabled)
             {
                 // Set Yellow back color
-                Tmr_NewValue.Interval = 500;
+                Tmr_NewValue.Interval = ValueColorTime;
                 Tmr_NewValue.Enabled = true;
                 // Yellow covers the error red during the flash; the tick picks red or the normal
                 // colour afterwards.
@@ -240,7 +240,7 @@ namespace MiscLib.DataValue
             Txb_TimeStamp.Text = DateTime.ToString("yyyy-MM-dd HH:mm:ss");
 
             // Data status - Value state
-            Txb_State.Text = "OK";
+            Txb_State.Text = _Error ? "Error" : "OK";
         }
 
         private void CompComponents()

@@ -46,12 +46,16 @@ namespace MiscLib.Tests
                 Assert.Equal(new[] { "Black0", "Black0", "Black7", "Red5", "Red0" },
                     new[] { "Pic_Integer0", "Pic_Integer1", "Pic_Integer2", "Pic_Decimal0", "Pic_Decimal1" }.Select(n => Shown(Digit(n))));
 
-                // Three integer digits hold up to 999.99; 1000 leaves the previous images.
+                // Three integer digits hold up to 999.99; 1000, 999.999 (1000.00 once rounded)
+                // and negative values leave the previous images.
                 counter.Value = 250;
                 Assert.Equal(new[] { "Black2", "Black5", "Black0" },
                     new[] { "Pic_Integer0", "Pic_Integer1", "Pic_Integer2" }.Select(n => Shown(Digit(n))));
-                counter.Value = 1000;
-                Assert.Equal("Black2", Shown(Digit("Pic_Integer0")));
+                foreach (double outside in new[] { 1000, 999.999, -7.5 })
+                {
+                    counter.Value = outside;
+                    Assert.Equal("Black2", Shown(Digit("Pic_Integer0")));
+                }
 
                 counter.Value = double.NaN;
                 Assert.Equal("Black ", Shown(Digit("Pic_Integer2")));
@@ -173,6 +177,7 @@ namespace MiscLib.Tests
 
                 view.Error = true;
                 Assert.True(Ui.Pump(() => value.BackColor == Color.Red));
+                Assert.Equal("Error", Ui.Child<TextBox>(view, "Txb_State").Text);
 
                 view.ViewType = DataValueViewType.String;
                 view.ValueStr = "open";

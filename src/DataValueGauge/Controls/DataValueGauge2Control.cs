@@ -220,6 +220,7 @@ namespace MiscLib.DataValueGauge.Controls
                         _ValueDraw = Math.Min(
                             Math.Max(_Value, _ScaleMinValue),
                             _ScaleMaxValue);
+                        HandTimer.Enabled = true;
                         Refresh(true);
                     }
                 }
@@ -269,6 +270,7 @@ namespace MiscLib.DataValueGauge.Controls
                         _ValueDraw = Math.Min(
                             Math.Max(_Value, _ScaleMinValue),
                             _ScaleMaxValue);
+                        HandTimer.Enabled = true;
                         Refresh(true);
                     }
                 }
@@ -896,13 +898,13 @@ namespace MiscLib.DataValueGauge.Controls
 
             SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
 
-            HighlightTimer = new Timer();
+            HighlightTimer = new Timer(components);
             HighlightTimer.Tick += Handler_NewValueTimer_Tick;
 
-            HandTimer = new Timer();
+            HandTimer = new Timer(components);
             HandTimer.Tick += Handler_HandTimer_Tick;
 
-            ScaleTimer = new Timer();
+            ScaleTimer = new Timer(components);
             ScaleTimer.Tick += Handler_ScaleTimer_Tick;
         }
         #endregion
@@ -952,8 +954,8 @@ namespace MiscLib.DataValueGauge.Controls
             switch (MultExp + ValueExp)
             {
                 case 3: S = "k"; break;
-                case 2: S = "d"; break;
-                case 1: S = "c"; break;
+                case 2: S = "h"; break;
+                case 1: S = "da"; break;
                 case 0: S = ""; break;
                 case -3: S = "m"; break;
                 case -6: S = "u"; break;
@@ -1253,6 +1255,8 @@ namespace MiscLib.DataValueGauge.Controls
                     Alignment = StringAlignment.Near,
                     LineAlignment = StringAlignment.Far
                 });
+            Font1.Dispose();
+            Font2.Dispose();
         }
 
         /// <summary>
@@ -1731,7 +1735,7 @@ namespace MiscLib.DataValueGauge.Controls
                     {
                         AreaValue = new RectangleF(
                             Padding.Left,
-                            Height - Padding.Bottom - SText.Height,
+                            Height - Padding.Bottom - SValue2.Height,
                             Width - Padding.Left - Padding.Right - 3 - SText.Height,
                             SValue2.Height);
                         AreaScale = new RectangleF(
@@ -1832,10 +1836,11 @@ namespace MiscLib.DataValueGauge.Controls
 
                 // The bitmap is created at the control's current size. This is why OnResize forces
                 // a rebuild.
+                _BackgroundBitmap?.Dispose();
                 _BackgroundBitmap = new Bitmap(Width, Height, G);
 
                 // Background bitmap to be drawn
-                Graphics G2 = Graphics.FromImage(_BackgroundBitmap);
+                using Graphics G2 = Graphics.FromImage(_BackgroundBitmap);
 
                 // Background-fill
                 G2.FillRectangle(
@@ -2227,6 +2232,7 @@ namespace MiscLib.DataValueGauge.Controls
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             // The cached bitmap keeps the old size, so every resize forces a full rebuild.
             Refresh(true);
         }
