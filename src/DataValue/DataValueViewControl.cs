@@ -212,8 +212,8 @@ namespace MiscLib.DataValue
 
             _New = false;
 
-            // A change during a running flash does not restart it; the flash ends ValueColorTime ms after its
-            // first change.
+            // A change during a running flash does not restart it; the flash ends ValueColorTime ms
+            // (500 by default) after its first change.
             if (!Tmr_NewValue.Enabled)
             {
                 // Set Yellow back color

@@ -25,7 +25,8 @@ namespace MiscLib.HTML
                 html += "<TR>";
                 for (int j = 0; j < dt.Columns.Count; j++)
                 {
-                    // Each value is formatted with ToString and HTML-encoded, so DBNull gives an empty cell.
+                    // Each value is formatted with ToString and HTML-encoded, so DBNull gives an
+                    // empty cell.
                     html += string.Format("<TD>{0}</TD>", WebUtility.HtmlEncode(dt.Rows[i][j].ToString()));
                 }
                 html += "</TR>";
