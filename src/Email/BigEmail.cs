@@ -10,7 +10,7 @@ namespace MiscLib.Email
 {
     class BigEmail
     {
-        public event EmailHanlder Event_SendCompleted;
+        public event EmailHandler Event_SendCompleted;
 
         void OnSendCompleted(AsyncCompletedEventArgs e)
         {
@@ -24,7 +24,7 @@ namespace MiscLib.Email
 
         public void Send(MailMessage Message)
         {
-            SmtpClient smptpClient = new SmtpClient("smtp.gmail.com");
+            SmtpClient smtpClient = new SmtpClient("smtp.gmail.com");
 
 
             Message.From = new MailAddress("reporter@mail.example", "Test Reporter");
@@ -40,16 +40,16 @@ namespace MiscLib.Email
             }
 
 
-            smptpClient.Port = 587;
-            smptpClient.Credentials = new NetworkCredential("reporter@mail.example", "<SMTP_PASSWORD>");
-            smptpClient.EnableSsl = true;
+            smtpClient.Port = 587;
+            smtpClient.Credentials = new NetworkCredential("reporter@mail.example", "<SMTP_PASSWORD>");
+            smtpClient.EnableSsl = true;
 
      
-            smptpClient.SendCompleted += new SendCompletedEventHandler(SmtpServer_SendCompleted);
+            smtpClient.SendCompleted += new SendCompletedEventHandler(SmtpServer_SendCompleted);
             
             try
             {
-                smptpClient.SendAsync(Message, null);            // Send mail
+                smtpClient.SendAsync(Message, null);            // Send mail
             }
             catch(Exception ex)
             {

@@ -1,9 +1,6 @@
 using System;
-using System.IO;
-using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using System.Net.Mail;
 
 namespace MiscLib.FileLogs
 {
