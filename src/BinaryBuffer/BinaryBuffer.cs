@@ -105,7 +105,7 @@ namespace MiscLib.BinaryBuffer
         /// <summary>
         /// Loads BinaryBuffer from the specified Stream.
         /// </summary>
-        public BinaryBuffer(Stream Stream) : this((byte[])null, EndianBitConverter.Little)
+        public BinaryBuffer(Stream Stream) : this(null, EndianBitConverter.Little)
         {
             // The stream is closed even when ReadFrom throws, so this constructor takes ownership
             // of the stream it is given.
@@ -202,7 +202,7 @@ namespace MiscLib.BinaryBuffer
                 if( index >= 0 && index < Size )
                 {
                     MStream.Position = index;
-                    return (byte)((MStream.ReadByte() & 0xFF) );
+                    return (byte)(MStream.ReadByte() & 0xFF);
                 }
                 else
                     throw new BufferOutOfRangeException(buffer.Length, index, 1);
@@ -215,7 +215,7 @@ namespace MiscLib.BinaryBuffer
                 if( index >= 0 && index <= Size )
                 {
                     MStream.Position = index;
-                    MStream.WriteByte((byte)value);
+                    MStream.WriteByte(value);
                 }
                 else
                     throw new BufferOutOfRangeException(buffer.Length, index, 1);

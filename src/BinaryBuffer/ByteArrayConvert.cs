@@ -13,7 +13,7 @@ namespace MiscLib.BinaryBuffer
 			s = s.Replace(" ", "");
 			byte[] buffer = new byte[s.Length / 2];
 			for (int i = 0; i < s.Length; i += 2)
-				buffer[i / 2] = (byte)Convert.ToByte(s.Substring(i, 2), 16);
+				buffer[i / 2] = Convert.ToByte(s.Substring(i, 2), 16);
 			return buffer;
 		}
 		public static string ByteArrayToHexString(byte[] data)
@@ -21,7 +21,7 @@ namespace MiscLib.BinaryBuffer
 			string s = "";
 			foreach (byte b in data)
 				s += Convert.ToString(b, 16).PadLeft(2, '0').PadRight(3, ' ');
-			return s.ToString().ToUpper();
+			return s.ToUpper();
 		}
 
 		public static bool ByteArrayCompare(byte[] a1, byte[] a2)
@@ -33,10 +33,7 @@ namespace MiscLib.BinaryBuffer
 			{
 				for (int i = 0; i < a1.Length; i++)
 				{
-					byte byte1 = a1[i];
-					byte byte2 = a2[i];
-
-					if (byte1 != byte2)
+					if (a1[i] != a2[i])
 					{
 						return false;
 					}

@@ -118,13 +118,13 @@ namespace MiscLib.Calibration
 
 			for (int i = 0; i < N; i++)
 			{
-				double TT = ListCalItem[i].ValueTrue - ListCalItem[i].ValueCalib;
+				double Difference = ListCalItem[i].ValueTrue - ListCalItem[i].ValueCalib;
 				// With Range 20, a difference of 0.1 is 0.5%, which equals the default ErrorMax.
-				ListCalItem[i].ErrorCalib = (TT / Range) * 100;
+				ListCalItem[i].ErrorCalib = (Difference / Range) * 100;
 				if (Math.Abs(ListCalItem[i].ErrorCalib) > ErrorCalibMax) ErrorCalibMax = Math.Abs(ListCalItem[i].ErrorCalib);
 				ListCalItem[i].ValueComp = (ListCalItem[i].AD * CalibK) + CalibQ;
-				TT = ListCalItem[i].ValueTrue - ListCalItem[i].ValueComp;
-				ListCalItem[i].ErrorComp = (TT / Range) * 100;
+				Difference = ListCalItem[i].ValueTrue - ListCalItem[i].ValueComp;
+				ListCalItem[i].ErrorComp = (Difference / Range) * 100;
 				ErrorCompMax = Math.Max(ErrorCompMax, Math.Abs(ListCalItem[i].ErrorComp));
 			}
 			OnLog(FileLog_Levels.Debug, $"[Calibration] SumXY={SumXY} SumX={SumX} SumY={SumY} SumXX={SumXX} K={CalibK} Q={CalibQ}\n");

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 
 namespace MiscLib.Calibration
 {
@@ -11,7 +12,7 @@ namespace MiscLib.Calibration
         private CalibrationData _Calibration;
         #endregion
 
-        #region "Public Poperties"
+        #region "Public Properties"
         public int Channel
         {
             get
@@ -52,7 +53,7 @@ namespace MiscLib.Calibration
 
         #endregion
 
-        #region "Event Handkers"
+        #region "Event Handlers"
         public void Handler_DataUpdate()
         {
             // The event can be raised off the UI thread. Re-post through BeginInvoke and return,
@@ -98,28 +99,28 @@ namespace MiscLib.Calibration
 
             // XValueMember and YValueMembers must match property names of the items in
             // ListCalItem. Renaming those properties breaks the chart binding.
-            System.Windows.Forms.DataVisualization.Charting.Series SeriesValueCalib = new System.Windows.Forms.DataVisualization.Charting.Series
+            Series SeriesValueCalib = new Series
             {
                 Name = "ValueCalib",
-                ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line,
+                ChartType = SeriesChartType.Line,
                 XValueMember = "AD",
                 YValueMembers = "ValueCalib",
             };
             Crt_CalibData.Series.Add(SeriesValueCalib);
 
-            System.Windows.Forms.DataVisualization.Charting.Series SeriesValueComp = new System.Windows.Forms.DataVisualization.Charting.Series
+            Series SeriesValueComp = new Series
             {
                 Name = "ValueComp",
-                ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line,
+                ChartType = SeriesChartType.Line,
                 XValueMember = "AD",
                 YValueMembers = "ValueComp",
             };
             Crt_CalibData.Series.Add(SeriesValueComp);
 
-            System.Windows.Forms.DataVisualization.Charting.Series SeriesValueTrue = new System.Windows.Forms.DataVisualization.Charting.Series
+            Series SeriesValueTrue = new Series
             {
                 Name = "ValueTrue",
-                ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line,
+                ChartType = SeriesChartType.Line,
                 XValueMember = "AD",
                 YValueMembers = "ValueTrue",
             };
@@ -127,21 +128,21 @@ namespace MiscLib.Calibration
 
             // Error series use the secondary Y axis, so their scale does not depend on the value
             // curves.
-            System.Windows.Forms.DataVisualization.Charting.Series SeriesErrorCalib = new System.Windows.Forms.DataVisualization.Charting.Series
+            Series SeriesErrorCalib = new Series
             {
                 Name = "ErrorCalib",
-                YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary,
-                ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line,
+                YAxisType = AxisType.Secondary,
+                ChartType = SeriesChartType.Line,
                 XValueMember = "AD",
                 YValueMembers = "ErrorCalib",
             };
             Crt_CalibData.Series.Add(SeriesErrorCalib);
 
-            System.Windows.Forms.DataVisualization.Charting.Series SeriesErrorComp = new System.Windows.Forms.DataVisualization.Charting.Series
+            Series SeriesErrorComp = new Series
             {
                 Name = "ErrorComp",                
-                YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary,
-                ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line,
+                YAxisType = AxisType.Secondary,
+                ChartType = SeriesChartType.Line,
                 XValueMember = "AD",
                 YValueMembers = "ErrorComp",
             };

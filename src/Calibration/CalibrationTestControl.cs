@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MiscLib.Calibration;
 
 namespace MiscLib.Calibration
 {
@@ -26,8 +25,8 @@ namespace MiscLib.Calibration
             // Next excludes the upper bound. AD is 0..999, TrueValue is 0.000..0.999 in steps of
             // 0.001, and ValueScale is -1.00..0.99.
             int AD = Rnd.Next(0, 1000);
-            double TrueValue = (double)(Rnd.Next(0, 1000)) / 1000.0;
-            double ValueScale = (double)Rnd.Next(-100, 100) / 100.0;
+            double TrueValue = Rnd.Next(0, 1000) / 1000.0;
+            double ValueScale = Rnd.Next(-100, 100) / 100.0;
             Calibration.ItemAdd(AD, TrueValue, ValueScale);
         }
 

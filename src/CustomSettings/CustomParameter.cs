@@ -41,7 +41,7 @@ namespace MiscLib.CustomSettings
         {
             // Invariant culture, integer syntax only. "1.5" written by DoubleValue reads back as
             // 0, as does any unparsable text.
-            get { try { return Int64.Parse(value, CultureInfo.InvariantCulture); } catch { return (Int64)0; } }
+            get { try { return Int64.Parse(value, CultureInfo.InvariantCulture); } catch { return 0; } }
             // Invariant culture keeps the stored text the same whatever the user's locale.
             set { this.value = value.ToString("G", CultureInfo.InvariantCulture); }
         }
@@ -49,7 +49,7 @@ namespace MiscLib.CustomSettings
         public double DoubleValue
         {
             // A parse failure yields 0, which cannot be told apart from a stored zero.
-            get { try { return double.Parse(value, CultureInfo.InvariantCulture); } catch { return (double)0; } }
+            get { try { return double.Parse(value, CultureInfo.InvariantCulture); } catch { return 0; } }
             set { this.value = value.ToString("G", CultureInfo.InvariantCulture); }
         }
 

@@ -89,24 +89,24 @@ namespace MiscLib.CustomSettings
 
         public int GetInteger(string sectionName, string paramName)
         {
-            return GetInteger(sectionName, paramName, (int)0);
+            return GetInteger(sectionName, paramName, 0);
         }
 
         public int GetInteger(string sectionName, string paramName, int defaultValue)
         {
             // The narrowing cast from Int64 means stored values outside the int range do not come
             // back as they were saved.
-            return (int)GetLong(sectionName, paramName, (Int64)defaultValue);
+            return (int)GetLong(sectionName, paramName, defaultValue);
         }
         
         public void SetInteger(string sectionName, string paramName, int value)
         {
-            SetLong(sectionName, paramName, (Int64)value);
+            SetLong(sectionName, paramName, value);
         }
 
         public Int64 GetLong(string sectionName, string paramName)
         {
-            return GetLong(sectionName, paramName, (Int64)0);
+            return GetLong(sectionName, paramName, 0);
         }
 
         public Int64 GetLong(string sectionName, string paramName, Int64 defaultValue)
@@ -144,23 +144,23 @@ namespace MiscLib.CustomSettings
 
         public float GetFloat(string sectionName, string paramName)
         {
-            return GetFloat(sectionName, paramName, (float)0);
+            return GetFloat(sectionName, paramName, 0);
         }
 
         public float GetFloat(string sectionName, string paramName, float defaultValue)
         {
             // Read as double and narrowed, so any precision beyond float is dropped.
-            return (float)GetDouble(sectionName, paramName, (double)defaultValue);
+            return (float)GetDouble(sectionName, paramName, defaultValue);
         }
 
         public void SetFloat(string sectionName, string paramName, float value)
         {
-            SetDouble(sectionName, paramName, (double)value);
+            SetDouble(sectionName, paramName, value);
         }
 
         public double GetDouble(string sectionName, string paramName)
         {
-            return GetDouble(sectionName, paramName, (double)0);
+            return GetDouble(sectionName, paramName, 0);
         }
 
         public double GetDouble(string sectionName, string paramName, double defaultValue)
@@ -227,7 +227,7 @@ namespace MiscLib.CustomSettings
 
         public byte[] GetData(string sectionName, string paramName)
         {
-            return GetData(sectionName, paramName, (byte[])null);
+            return GetData(sectionName, paramName, null);
         }
 
         public byte[] GetData(string sectionName, string paramName, byte[] defaultValue)

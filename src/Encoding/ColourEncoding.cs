@@ -1,7 +1,6 @@
 using System;
 
 using System.Drawing;
-using System.Timers;
 
 namespace MiscLib.Encoding
 {

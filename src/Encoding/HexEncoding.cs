@@ -44,7 +44,7 @@ namespace MiscLib.Encoding
 			string ret = usePrefix ? StringPrefix : String.Empty;
 			for (long i = offset; i < Math.Min(offset + count, data.Length); i++)
 				ret += data[i].ToString("X2");
-			return ret.ToString();
+			return ret;
         }
         #endregion
         #region ToUint64

@@ -52,10 +52,10 @@ namespace MiscLib.Encoding {
             int iHexCount = 0;
             int iHexOffset = 0;
             int iHexCode = 0;
-            int iOffsetAppendix = 0;
+            int iExtendedAddress = 0;
             int iCRCRead, iCRCCalc;
-            bool bIsAppendixSet = false;
-            int iAppendix = 0;
+            bool bIsBaseAddressSet = false;
+            int iBaseAddress = 0;
             int iLine = 0;
             try {
                 // Stops at the end-of-file record (type 1) or at the end of the stream. Lines that
@@ -85,17 +85,17 @@ namespace MiscLib.Encoding {
                             case 0x00: {
                                     // Grows the buffer up to the end of this record and fills with
                                     // 0xFF, so gaps between records read as 0xFF.
-                                    if (buffer.Size <= (iOffsetAppendix + iHexOffset + iHexCount - iAppendix)) {
-                                        buffer.FillBlock(buffer.Size, (iOffsetAppendix + iHexOffset + iHexCount - iAppendix) - buffer.Size, 0xFF);
+                                    if (buffer.Size <= (iExtendedAddress + iHexOffset + iHexCount - iBaseAddress)) {
+                                        buffer.FillBlock(buffer.Size, (iExtendedAddress + iHexOffset + iHexCount - iBaseAddress) - buffer.Size, 0xFF);
                                     }
 
                                     for (int i = 0; i < iHexCount; i++) {
-                                        buffer.SetByte((iOffsetAppendix + iHexOffset + i) - iAppendix, System.Convert.ToByte(sLine.Substring(9 + (2 * i), 2), 16));
+                                        buffer.SetByte((iExtendedAddress + iHexOffset + i) - iBaseAddress, System.Convert.ToByte(sLine.Substring(9 + (2 * i), 2), 16));
                                     }
 
-                                    if (!bIsAppendixSet) {
-                                        iAppendix = 0;
-                                        bIsAppendixSet = true;
+                                    if (!bIsBaseAddressSet) {
+                                        iBaseAddress = 0;
+                                        bIsBaseAddressSet = true;
                                     }
 
                                     break;
@@ -104,41 +104,41 @@ namespace MiscLib.Encoding {
                             case 0x01:
                             break;
                             case 0x02: {
-                                    int appendix = System.Convert.ToInt32(sLine.Substring(9, 4), 16);
+                                    int address = System.Convert.ToInt32(sLine.Substring(9, 4), 16);
                                     // A segment address is multiplied by 16, so 0x1000 becomes
                                     // 0x10000.
-                                    appendix <<= 4;
-                                    if (!bIsAppendixSet) {
-                                        iAppendix = appendix;
-                                        bIsAppendixSet = true;
+                                    address <<= 4;
+                                    if (!bIsBaseAddressSet) {
+                                        iBaseAddress = address;
+                                        bIsBaseAddressSet = true;
                                     }
                                     else {
                                         // After the base is set, address records must not go below
                                         // the current one. A lower one would give a negative
                                         // buffer index.
-                                        if (appendix < iOffsetAppendix)
+                                        if (address < iExtendedAddress)
                                             throw new System.InvalidOperationException("Wrong order of offsets! Lesser offsets must appear first.");
                                     }
 
-                                    iOffsetAppendix = appendix;
+                                    iExtendedAddress = address;
                                     break;
                                 }
 
                             case 0x04: {
-                                    int appendix = System.Convert.ToInt32(sLine.Substring(9, 4), 16);
+                                    int address = System.Convert.ToInt32(sLine.Substring(9, 4), 16);
                                     // A linear address supplies the upper 16 bits, so 0x0001
                                     // becomes 0x10000.
-                                    appendix <<= 0x10;
-                                    if (!bIsAppendixSet) {
-                                        iAppendix = appendix;
-                                        bIsAppendixSet = true;
+                                    address <<= 0x10;
+                                    if (!bIsBaseAddressSet) {
+                                        iBaseAddress = address;
+                                        bIsBaseAddressSet = true;
                                     }
                                     else {
-                                        if (appendix < iOffsetAppendix)
+                                        if (address < iExtendedAddress)
                                             throw new System.InvalidOperationException("Wrong order of offsets! Lesser offsets must appear first.");
                                     }
 
-                                    iOffsetAppendix = appendix;
+                                    iExtendedAddress = address;
                                     break;
                                 }
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using MiscLib.Encryption;
 
 namespace MiscLib.Encryption
 {
@@ -14,16 +13,16 @@ namespace MiscLib.Encryption
         private TextBox Txb_Sentence;
         private Button Btn_Encrypt;
         private TextBox Txb_EncryptSentence;
-        private Label Lbl_SentenceLenght;
-        private Label Lbl_EncryptSentenceLenght;
+        private Label Lbl_SentenceLength;
+        private Label Lbl_EncryptSentenceLength;
         private Button Btn_Decrypt;
         private TextBox Txb_DecryptSentence;
-        private Label Lbl_DecryptSentenceLenght;
+        private Label Lbl_DecryptSentenceLength;
         private TextBox Txb_HashSentence;
-        private Label label1;
-        private Label label2;
-        private Label label3;
-        private Label label4;
+        private Label Lbl_Sentence;
+        private Label Lbl_HashSentence;
+        private Label Lbl_EncryptSentence;
+        private Label Lbl_DecryptSentence;
         private IContainer components = null;
 
         public TestCryptionForm()
@@ -48,7 +47,7 @@ namespace MiscLib.Encryption
 
         private void Txb_Sentence_TextChanged(object sender, EventArgs e)
         {
-            Lbl_SentenceLenght.Text = String.Format("Leght = {0}", Txb_Sentence.Text.Length);
+            Lbl_SentenceLength.Text = String.Format("Leght = {0}", Txb_Sentence.Text.Length);
             HashSentence(Txb_Sentence.Text);
             // Setting the encrypted text raises its TextChanged handler, so each keystroke also
             // decrypts; typing drives hash, encrypt and decrypt in one chain.
@@ -64,7 +63,7 @@ namespace MiscLib.Encryption
 
         private void Txb_EncryptSentence_TextChanged(object sender, EventArgs e)
         {
-            Lbl_EncryptSentenceLenght.Text = String.Format("Leght = {0}", Txb_EncryptSentence.Text.Length);
+            Lbl_EncryptSentenceLength.Text = String.Format("Leght = {0}", Txb_EncryptSentence.Text.Length);
             // Hand edits to the encrypted box are decrypted on every change, not only when Decrypt
             // is pressed.
             DecryptSentence(Txb_EncryptSentence.Text);
@@ -77,7 +76,7 @@ namespace MiscLib.Encryption
 
         private void Txb_DecryptSentence_TextChanged(object sender, EventArgs e)
         {
-            Lbl_DecryptSentenceLenght.Text = String.Format("Lenght = {0}", Txb_DecryptSentence.Text.Length);
+            Lbl_DecryptSentenceLength.Text = String.Format("Lenght = {0}", Txb_DecryptSentence.Text.Length);
         }
 
         protected override void Dispose(bool disposing)
@@ -94,16 +93,16 @@ namespace MiscLib.Encryption
             this.Txb_Sentence = new TextBox();
             this.Btn_Encrypt = new Button();
             this.Txb_EncryptSentence = new TextBox();
-            this.Lbl_SentenceLenght = new Label();
-            this.Lbl_EncryptSentenceLenght = new Label();
+            this.Lbl_SentenceLength = new Label();
+            this.Lbl_EncryptSentenceLength = new Label();
             this.Btn_Decrypt = new Button();
             this.Txb_DecryptSentence = new TextBox();
-            this.Lbl_DecryptSentenceLenght = new Label();
+            this.Lbl_DecryptSentenceLength = new Label();
             this.Txb_HashSentence = new TextBox();
-            this.label1 = new Label();
-            this.label2 = new Label();
-            this.label3 = new Label();
-            this.label4 = new Label();
+            this.Lbl_Sentence = new Label();
+            this.Lbl_HashSentence = new Label();
+            this.Lbl_EncryptSentence = new Label();
+            this.Lbl_DecryptSentence = new Label();
             this.SuspendLayout();
             // Txb_Sentence
             this.Txb_Sentence.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
@@ -127,20 +126,20 @@ namespace MiscLib.Encryption
             this.Txb_EncryptSentence.Size = new Size(525, 20);
             this.Txb_EncryptSentence.TabIndex = 2;
             this.Txb_EncryptSentence.TextChanged += new EventHandler(this.Txb_EncryptSentence_TextChanged);
-            // Lbl_SentenceLenght
-            this.Lbl_SentenceLenght.AutoSize = true;
-            this.Lbl_SentenceLenght.Location = new Point(98, 64);
-            this.Lbl_SentenceLenght.Name = "Lbl_SentenceLenght";
-            this.Lbl_SentenceLenght.Size = new Size(40, 13);
-            this.Lbl_SentenceLenght.TabIndex = 3;
-            this.Lbl_SentenceLenght.Text = "Lenght";
-            // Lbl_EncryptSentenceLenght
-            this.Lbl_EncryptSentenceLenght.AutoSize = true;
-            this.Lbl_EncryptSentenceLenght.Location = new Point(98, 171);
-            this.Lbl_EncryptSentenceLenght.Name = "Lbl_EncryptSentenceLenght";
-            this.Lbl_EncryptSentenceLenght.Size = new Size(40, 13);
-            this.Lbl_EncryptSentenceLenght.TabIndex = 4;
-            this.Lbl_EncryptSentenceLenght.Text = "Lenght";
+            // Lbl_SentenceLength
+            this.Lbl_SentenceLength.AutoSize = true;
+            this.Lbl_SentenceLength.Location = new Point(98, 64);
+            this.Lbl_SentenceLength.Name = "Lbl_SentenceLength";
+            this.Lbl_SentenceLength.Size = new Size(40, 13);
+            this.Lbl_SentenceLength.TabIndex = 3;
+            this.Lbl_SentenceLength.Text = "Lenght";
+            // Lbl_EncryptSentenceLength
+            this.Lbl_EncryptSentenceLength.AutoSize = true;
+            this.Lbl_EncryptSentenceLength.Location = new Point(98, 171);
+            this.Lbl_EncryptSentenceLength.Name = "Lbl_EncryptSentenceLength";
+            this.Lbl_EncryptSentenceLength.Size = new Size(40, 13);
+            this.Lbl_EncryptSentenceLength.TabIndex = 4;
+            this.Lbl_EncryptSentenceLength.Text = "Lenght";
             // Btn_Decrypt
             this.Btn_Decrypt.Location = new Point(101, 187);
             this.Btn_Decrypt.Name = "Btn_Decrypt";
@@ -156,59 +155,59 @@ namespace MiscLib.Encryption
             this.Txb_DecryptSentence.Size = new Size(525, 20);
             this.Txb_DecryptSentence.TabIndex = 2;
             this.Txb_DecryptSentence.TextChanged += new EventHandler(this.Txb_DecryptSentence_TextChanged);
-            // Lbl_DecryptSentenceLenght
-            this.Lbl_DecryptSentenceLenght.AutoSize = true;
-            this.Lbl_DecryptSentenceLenght.Location = new Point(98, 263);
-            this.Lbl_DecryptSentenceLenght.Name = "Lbl_DecryptSentenceLenght";
-            this.Lbl_DecryptSentenceLenght.Size = new Size(40, 13);
-            this.Lbl_DecryptSentenceLenght.TabIndex = 5;
-            this.Lbl_DecryptSentenceLenght.Text = "Lenght";
+            // Lbl_DecryptSentenceLength
+            this.Lbl_DecryptSentenceLength.AutoSize = true;
+            this.Lbl_DecryptSentenceLength.Location = new Point(98, 263);
+            this.Lbl_DecryptSentenceLength.Name = "Lbl_DecryptSentenceLength";
+            this.Lbl_DecryptSentenceLength.Size = new Size(40, 13);
+            this.Lbl_DecryptSentenceLength.TabIndex = 5;
+            this.Lbl_DecryptSentenceLength.Text = "Lenght";
             // Txb_HashSentence
             this.Txb_HashSentence.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.Txb_HashSentence.Location = new Point(101, 122);
             this.Txb_HashSentence.Name = "Txb_HashSentence";
             this.Txb_HashSentence.Size = new Size(525, 20);
             this.Txb_HashSentence.TabIndex = 6;
-            // label1
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(42, 44);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(53, 13);
-            this.label1.TabIndex = 7;
-            this.label1.Text = "Sentence";
-            // label2
-            this.label2.AutoSize = true;
-            this.label2.Location = new Point(20, 125);
-            this.label2.Name = "label2";
-            this.label2.Size = new Size(75, 13);
-            this.label2.TabIndex = 8;
-            this.label2.Text = "Hask SHA256";
-            // label3
-            this.label3.AutoSize = true;
-            this.label3.Location = new Point(3, 151);
-            this.label3.Name = "label3";
-            this.label3.Size = new Size(92, 13);
-            this.label3.TabIndex = 9;
-            this.label3.Text = "Encrypt Sentence";
-            // label4
-            this.label4.AutoSize = true;
-            this.label4.Location = new Point(2, 243);
-            this.label4.Name = "label4";
-            this.label4.Size = new Size(93, 13);
-            this.label4.TabIndex = 10;
-            this.label4.Text = "Decrypt Sentence";
+            // Lbl_Sentence
+            this.Lbl_Sentence.AutoSize = true;
+            this.Lbl_Sentence.Location = new Point(42, 44);
+            this.Lbl_Sentence.Name = "Lbl_Sentence";
+            this.Lbl_Sentence.Size = new Size(53, 13);
+            this.Lbl_Sentence.TabIndex = 7;
+            this.Lbl_Sentence.Text = "Sentence";
+            // Lbl_HashSentence
+            this.Lbl_HashSentence.AutoSize = true;
+            this.Lbl_HashSentence.Location = new Point(20, 125);
+            this.Lbl_HashSentence.Name = "Lbl_HashSentence";
+            this.Lbl_HashSentence.Size = new Size(75, 13);
+            this.Lbl_HashSentence.TabIndex = 8;
+            this.Lbl_HashSentence.Text = "Hask SHA256";
+            // Lbl_EncryptSentence
+            this.Lbl_EncryptSentence.AutoSize = true;
+            this.Lbl_EncryptSentence.Location = new Point(3, 151);
+            this.Lbl_EncryptSentence.Name = "Lbl_EncryptSentence";
+            this.Lbl_EncryptSentence.Size = new Size(92, 13);
+            this.Lbl_EncryptSentence.TabIndex = 9;
+            this.Lbl_EncryptSentence.Text = "Encrypt Sentence";
+            // Lbl_DecryptSentence
+            this.Lbl_DecryptSentence.AutoSize = true;
+            this.Lbl_DecryptSentence.Location = new Point(2, 243);
+            this.Lbl_DecryptSentence.Name = "Lbl_DecryptSentence";
+            this.Lbl_DecryptSentence.Size = new Size(93, 13);
+            this.Lbl_DecryptSentence.TabIndex = 10;
+            this.Lbl_DecryptSentence.Text = "Decrypt Sentence";
             // TestCryptionForm
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(638, 312);
-            this.Controls.Add(this.label4);
-            this.Controls.Add(this.label3);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.Lbl_DecryptSentence);
+            this.Controls.Add(this.Lbl_EncryptSentence);
+            this.Controls.Add(this.Lbl_HashSentence);
+            this.Controls.Add(this.Lbl_Sentence);
             this.Controls.Add(this.Txb_HashSentence);
-            this.Controls.Add(this.Lbl_DecryptSentenceLenght);
-            this.Controls.Add(this.Lbl_EncryptSentenceLenght);
-            this.Controls.Add(this.Lbl_SentenceLenght);
+            this.Controls.Add(this.Lbl_DecryptSentenceLength);
+            this.Controls.Add(this.Lbl_EncryptSentenceLength);
+            this.Controls.Add(this.Lbl_SentenceLength);
             this.Controls.Add(this.Txb_DecryptSentence);
             this.Controls.Add(this.Txb_EncryptSentence);
             this.Controls.Add(this.Btn_Decrypt);

@@ -55,7 +55,7 @@ namespace MiscLib.FileLogs
                 EmailSender = new BigEmailEngine();
                 EmailSender.Event_SendCompleted += new EmailHandler(Handler_SendCompleted);
             }
-            System.Net.Mail.MailMessage Message = new MailMessage()
+            MailMessage Message = new MailMessage()
             {
                 Subject = ProductName + " " + ProductVersion + " Terminal ...",
                 Body = $"{ProductName} {ProductVersion} Terminal at {DateTime.Now:s}",
@@ -70,14 +70,14 @@ namespace MiscLib.FileLogs
                     // Close clears CurrentPathFileName, so the path is copied first. Closing flushes
                     // the buffered rows before the file is read; the next write reopens it in append
                     // mode.
-                    var PathFileNameZip = CurrentPathFileName;
+                    var PathFileName = CurrentPathFileName;
                     Close();
-                    // Read log data from disk and close the WriteStream
-                    var buf = File.ReadAllBytes(PathFileNameZip);
+                    // Read log data from disk
+                    var buf = File.ReadAllBytes(PathFileName);
                     // The attachment reads from this in-memory copy, so the message does not keep the
                     // log file open.
                     var ms = new MemoryStream(buf);
-                    System.Net.Mail.Attachment LogAttach = new System.Net.Mail.Attachment(ms, Path.GetFileName(PathFileNameZip));
+                    Attachment LogAttach = new Attachment(ms, Path.GetFileName(PathFileName));
                     Message.Attachments.Add(LogAttach);
                 }
             }
@@ -182,11 +182,11 @@ namespace MiscLib.FileLogs
         }
         #endregion
         #region Public Methods
-        // Costructor
+        // Constructor
         public FileLog(string BasePath)
         {
             // Files go into a "Logs" subfolder of BasePath. Timestamps are on by default.
-            LogsPath = System.IO.Path.Combine(BasePath, "Logs");
+            LogsPath = Path.Combine(BasePath, "Logs");
             AddDateTime = true;
         }
         // Constructor
@@ -327,13 +327,13 @@ namespace MiscLib.FileLogs
                 return;
             try
             {
-                if (!System.IO.Directory.Exists(FilePath))
+                if (!Directory.Exists(FilePath))
                 {
-                    System.IO.Directory.CreateDirectory(FilePath);
+                    Directory.CreateDirectory(FilePath);
                 }
                 // The writer is reopened on the first write, after Close, or when the day or
                 // prefix changes the path. The previous writer is flushed and closed first.
-                var PathFileName = System.IO.Path.Combine(FilePath, FileName);
+                var PathFileName = Path.Combine(FilePath, FileName);
                 // Check PathFileName changed from last write ...
                 if (LogWriter == null || CurrentPathFileName != PathFileName)
                 {
@@ -344,7 +344,7 @@ namespace MiscLib.FileLogs
                     // Opens in append mode. With AutoFlush off, rows reach disk only on a file
                     // switch, on Close, or at the next write a minute or more after the last
                     // flush.
-                    LogWriter = new System.IO.StreamWriter(PathFileName, true)
+                    LogWriter = new StreamWriter(PathFileName, true)
                     {
                         AutoFlush = false
                     };

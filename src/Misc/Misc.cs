@@ -9,69 +9,68 @@ namespace MiscLib.Misc
         /// </summary>
         public static string Bytes2String(ulong PrintBytes, bool IsNegative, bool ForceSign)
         {
-            string unit = "";
-            ulong printbytes = PrintBytes;
+            string text = "";
 
             if (IsNegative)
             {
-                unit = ("-");
+                text = "-";
             }
             else if (ForceSign)
             {
-                unit = ("+");
+                text = "+";
             }
 
             // Sign is prepended before the magnitude, so the value itself is always treated as
             // unsigned.
-            if (printbytes < 1000)
+            if (PrintBytes < 1000)
             {
-                unit += (string.Format("{0:##0} B", printbytes));
+                text += string.Format("{0:##0} B", PrintBytes);
             }
-            else if (printbytes < 10 * 1024)
+            else if (PrintBytes < 10 * 1024)
             {
-                unit += (string.Format("{0:##0.00} kB", printbytes / 1024.0));
+                text += string.Format("{0:##0.00} kB", PrintBytes / 1024.0);
             }
-            else if (printbytes < 100 * 1024)
+            else if (PrintBytes < 100 * 1024)
             {
-                unit += (string.Format("{0:##0.0} kB", printbytes / 1024.0));
+                text += string.Format("{0:##0.0} kB", PrintBytes / 1024.0);
             }
-            else if (printbytes < 1000 * 1024)
+            else if (PrintBytes < 1000 * 1024)
             {
-                unit += (string.Format("{0:##0.0} kB", printbytes / 1024.0));
+                text += string.Format("{0:##0.0} kB", PrintBytes / 1024.0);
             }
-            else if (printbytes < 10 * 1024 * 1024)
+            else if (PrintBytes < 10 * 1024 * 1024)
             {
-                unit += (string.Format("{0:##0.00} MB", printbytes / 1024.0 / 1024));
+                text += string.Format("{0:##0.00} MB", PrintBytes / 1024.0 / 1024);
             }
-            else if (printbytes < 100 * 1024 * 1024)
+            else if (PrintBytes < 100 * 1024 * 1024)
             {
-                unit += (string.Format("{0:##0.0} MB", printbytes / 1024.0 / 1024));
+                text += string.Format("{0:##0.0} MB", PrintBytes / 1024.0 / 1024);
             }
-            else if (printbytes < 1000 * 1024 * (ulong)(1024.0))
+            else if (PrintBytes < 1000 * 1024 * 1024UL)
             {
-                unit += (string.Format("{0:##0.0} MB", printbytes / 1024.0 / 1024));
+                text += string.Format("{0:##0.0} MB", PrintBytes / 1024.0 / 1024);
             }
-            else if (printbytes < 10 * 1024 * (ulong)(1024 * 1024.0))
+            else if (PrintBytes < 10 * 1024 * 1024UL * 1024)
             {
-                unit += (string.Format("{0:##0.000} GB", printbytes / 1024.0 / 1024 / 1024));
+                text += string.Format("{0:##0.000} GB", PrintBytes / 1024.0 / 1024 / 1024);
             }
-            else if (printbytes < 100 * 1024 * (ulong)(1024 * 1024.0))
+            else if (PrintBytes < 100 * 1024 * 1024UL * 1024)
             {
-                unit += (string.Format("{0:##0.00} GB", printbytes / 1024.0 / 1024 / 1024));
+                text += string.Format("{0:##0.00} GB", PrintBytes / 1024.0 / 1024 / 1024);
             }
-            else if (printbytes < 1000 * 1024 * (ulong)(1024 * 1024.0))
+            else if (PrintBytes < 1000 * 1024 * 1024UL * 1024)
             {
-                unit += (string.Format("{0:##0.0} GB", printbytes / 1024.0 / 1024 / 1024));
+                text += string.Format("{0:##0.0} GB", PrintBytes / 1024.0 / 1024 / 1024);
             }
-            else if (printbytes < 1000 * 1024 * (ulong)(1024 * 1024 * 1024.0))
+            else if (PrintBytes < 1000 * 1024 * 1024UL * 1024 * 1024)
             {
-                unit += (string.Format("{0:##0.00} TB", printbytes / 1024.0 / 1024 / 1024 / 1024));
+                text += string.Format("{0:##0.00} TB", PrintBytes / 1024.0 / 1024 / 1024 / 1024);
             }
             else
             {
-                unit += (string.Format("{0} B", printbytes));
+                text += string.Format("{0} B", PrintBytes);
             }
-            return unit;
+            return text;
         }
 
         public static string Bytes2String(long PrintBytes, bool ForceSign)

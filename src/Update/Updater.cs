@@ -52,7 +52,7 @@ namespace MiscLib.Update
             if (baseDirectory == null) throw new ArgumentNullException("baseDirectory");
             this.BaseDirectory = baseDirectory.Trim();
 
-            checkerThread = new Thread(new ThreadStart(this.UpdaterThreadBody)) { IsBackground = true, CurrentCulture = System.Threading.Thread.CurrentThread.CurrentCulture, CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture };
+            checkerThread = new Thread(new ThreadStart(this.UpdaterThreadBody)) { IsBackground = true, CurrentCulture = Thread.CurrentThread.CurrentCulture, CurrentUICulture = Thread.CurrentThread.CurrentUICulture };
 
         }
 
@@ -255,9 +255,9 @@ namespace MiscLib.Update
 
                     if (!StopChecker)
                     {
-                        UpdateFileList upfilelist = new UpdateFileList(UpdaterFilePath);
-                        OnBeforeFilesCheck(upfilelist.ToArray());
-                        filesToUpdate = upfilelist.CheckFiles();
+                        UpdateFileList updateFileList = new UpdateFileList(UpdaterFilePath);
+                        OnBeforeFilesCheck(updateFileList.ToArray());
+                        filesToUpdate = updateFileList.CheckFiles();
                         OnAfterFilesCheck(filesToUpdate);
                     }
 
@@ -309,20 +309,20 @@ namespace MiscLib.Update
 
             OnDownloadingFile(Entry, DownloadingFileState.Start);
 
-            string downloads_path = Path.Combine(Path.Combine(BaseDirectory, Updater.UpdaterDownloadDir), Entry.FileName).Replace('/', '\\');
+            string downloadPath = Path.Combine(Path.Combine(BaseDirectory, Updater.UpdaterDownloadDir), Entry.FileName).Replace('/', '\\');
 
-            if (!IsInsideDirectory(Path.Combine(BaseDirectory, Updater.UpdaterDownloadDir), downloads_path)
+            if (!IsInsideDirectory(Path.Combine(BaseDirectory, Updater.UpdaterDownloadDir), downloadPath)
                 || !IsInsideDirectory(BaseDirectory, Path.Combine(BaseDirectory, Entry.FileName)))
             {
                 OnDownloadingFile(Entry, new InvalidDataException("File name points outside the base directory: " + Entry.FileName));
                 return false;
             }
 
-            if (!Directory.Exists(Path.GetDirectoryName(downloads_path))) // if path not exist (sub directory)
+            if (!Directory.Exists(Path.GetDirectoryName(downloadPath))) // if path not exist (sub directory)
             {
                 try
                 {
-                    Directory.CreateDirectory(Path.GetDirectoryName(downloads_path));
+                    Directory.CreateDirectory(Path.GetDirectoryName(downloadPath));
                 }
                 catch (Exception exception)
                 {
@@ -336,9 +336,9 @@ namespace MiscLib.Update
             string md5 = string.Empty;
 
 
-            if (File.Exists(downloads_path))
+            if (File.Exists(downloadPath))
             {
-                md5 = MD5.ComputeFromFile(downloads_path);
+                md5 = MD5.ComputeFromFile(downloadPath);
 
                 if (md5.Equals(Entry.MD5Hash))
                 {
@@ -352,23 +352,23 @@ namespace MiscLib.Update
             {
                 stream = Client.OpenRead(Entry.FileName);
 
-                fstream = new FileStream(downloads_path, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
+                fstream = new FileStream(downloadPath, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
 
 
                 long allDownloaded = 0;
 
                 byte[] buffer = new byte[8192];
 
-                int Readed = stream.Read(buffer, 0, buffer.Length);
+                int bytesRead = stream.Read(buffer, 0, buffer.Length);
 
-                while (!StopChecker && Readed > 0)
+                while (!StopChecker && bytesRead > 0)
                 {
-                    fstream.Write(buffer, 0, Readed);
+                    fstream.Write(buffer, 0, bytesRead);
 
-                    allDownloaded += Readed;
-                    OnDownloadingFile(Entry, Entry.Size > 0 ? Convert.ToInt32((((double)allDownloaded) / ((double)Entry.Size)) * 100.0) : 100);
+                    allDownloaded += bytesRead;
+                    OnDownloadingFile(Entry, Entry.Size > 0 ? Convert.ToInt32((double)allDownloaded / Entry.Size * 100.0) : 100);
 
-                    Readed = stream.Read(buffer, 0, buffer.Length);
+                    bytesRead = stream.Read(buffer, 0, buffer.Length);
                 }
 
 
@@ -387,7 +387,7 @@ namespace MiscLib.Update
 
                     try
                     {
-                        File.Delete(downloads_path);
+                        File.Delete(downloadPath);
                     }
                     catch { }
 
@@ -420,7 +420,7 @@ namespace MiscLib.Update
                             File.Delete(path);
                         }
 
-                        File.Move(downloads_path, path);
+                        File.Move(downloadPath, path);
 
 
                     }
