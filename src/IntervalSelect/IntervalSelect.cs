@@ -43,10 +43,10 @@ namespace MiscLib.IntervalSelect
                     case Interval.Interval_Types.Year:
                         // Selected by enum value rather than caption. Setting SelectedItem raises
                         // Cmb_Type_SelectedIndexChanged, which hides the interval column.
-                        foreach (Interval.Interval_Types_Item IT_I in Cmb_Type.Items)
-                            if (IT_I.Value == value)
+                        foreach (Interval.Interval_Types_Item item in Cmb_Type.Items)
+                            if (item.Value == value)
                             {
-                                Cmb_Type.SelectedItem = IT_I;
+                                Cmb_Type.SelectedItem = item;
                                 break;
                             }
                         break;
@@ -59,7 +59,6 @@ namespace MiscLib.IntervalSelect
         /// <summary>
         /// Raised only for user actions (Prev, Next, interval choice) and never from timer ticks.
         /// </summary>
-        public delegate void Delegate_IntervalSelect_ManualChange();
         public event Delegate_IntervalSelect_ManualChange Event_ManualChange;
         #endregion
 
@@ -76,7 +75,7 @@ namespace MiscLib.IntervalSelect
         public IntervalSelect()
         {
             InitializeComponent();
-            #region Cmb_Type combobox inicialization
+            #region Cmb_Type combobox initialization
             Cmb_Type.Items.Add(new Interval.Interval_Types_Item("User Defined",Interval.Interval_Types.UserDefined));
             Cmb_Type.Items.Add(new Interval.Interval_Types_Item("Latest", Interval.Interval_Types.Latest));
             Cmb_Type.Items.Add(new Interval.Interval_Types_Item("Hour", Interval.Interval_Types.Hour));
@@ -85,7 +84,7 @@ namespace MiscLib.IntervalSelect
             Cmb_Type.Items.Add(new Interval.Interval_Types_Item("Year", Interval.Interval_Types.Year));
             #endregion
 
-            #region Cmb_Interval combobox inicialization
+            #region Cmb_Interval combobox initialization
             Cmb_Interval.Items.Clear();
             Cmb_Interval.Items.Add("Latest 1h");
             Cmb_Interval.Items.Add("Latest 2h");
@@ -106,7 +105,7 @@ namespace MiscLib.IntervalSelect
             // existing items.
             IntervalType = Interval.Interval_Types.Latest;
 
-            #region Default timer inicialization
+            #region Default timer initialization
             // Ticks every second so preset ranges follow the clock.
             Tmr_Main.Interval = 1000;
             Tmr_Main.Enabled = true;

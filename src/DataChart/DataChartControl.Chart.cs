@@ -23,14 +23,9 @@ namespace MiscLib.DataChart
                 {
                     this.Chart_PointInsert(this.Crt_Graph, SeriesName, SeriesUnit, SeriesColor, SeriesAxis, DTS, DValue);
 
-                    bool IsNeedRecalculate = false;
                     // The scale is recalculated only when at least one point in any series has a
                     // non-NaN Y value.
                     if (this.Crt_Graph.Series.Any(s => s.Points.Any(p => !double.IsNaN(p.YValues[0]))))
-                    {
-                        IsNeedRecalculate = true;
-                    }
-                    if (IsNeedRecalculate)
                     {
                         this.Crt_Graph.ChartAreas[0].RecalculateAxesScale();
                     }
@@ -253,30 +248,30 @@ namespace MiscLib.DataChart
             Tssl_AxisY1Info.Visible = true;
 
             // Secondary Axis Y
-            string UnitY1 = CA.AxisY2.Tag as string;
-            double inY1 = CA.AxisY2.MajorGrid.Interval;
-            string fmtY1;
+            string UnitY2 = CA.AxisY2.Tag as string;
+            double inY2 = CA.AxisY2.MajorGrid.Interval;
+            string fmtY2;
 
             // The secondary axis uses the same rules as the primary.
-            if (inY1 >= 1.0)
+            if (inY2 >= 1.0)
             {
-                fmtY1 = "0 '" + UnitY1 + "'";  //0 = Int
+                fmtY2 = "0 '" + UnitY2 + "'";  //0 = Int
             }
-            else if (inY1 >= 0.1)
+            else if (inY2 >= 0.1)
             {
-                fmtY1 = "0.0 '" + UnitY1 + "'";
+                fmtY2 = "0.0 '" + UnitY2 + "'";
             }
-            else if (inY1 >= 0.01)
+            else if (inY2 >= 0.01)
             {
-                fmtY1 = "0.00 '" + UnitY1 + "'";
+                fmtY2 = "0.00 '" + UnitY2 + "'";
             }
             else
             {
-                fmtY1 = "0.000 '" + UnitY1 + "'";
+                fmtY2 = "0.000 '" + UnitY2 + "'";
             }
-            CA.AxisY2.LabelStyle.Format = fmtY1;
-            string sY2 = string.Format("Y2 Int={0} {1}", inY1, UnitY1);
-            sY2 += " Scale=" + (CA.AxisY2.Maximum - CA.AxisY2.Minimum).ToString(fmtY1);
+            CA.AxisY2.LabelStyle.Format = fmtY2;
+            string sY2 = string.Format("Y2 Int={0} {1}", inY2, UnitY2);
+            sY2 += " Scale=" + (CA.AxisY2.Maximum - CA.AxisY2.Minimum).ToString(fmtY2);
             Tssl_AxisY2Info.Text = sY2;
             Tssl_AxisY2Info.Visible = true;
         }

@@ -1,5 +1,3 @@
-using System.Windows.Forms;
-
 namespace MiscLib.Components.TextBoxs
 {
     /// <summary>
