@@ -8,19 +8,19 @@ namespace MiscLib.Calendars
 
         public static DateTime IntInt2DateTime(Int16 Lo, Int16 Hi)
         {
-            double attitude = 0;
+            double seconds = 0;
             // A negative Int16 holds an unsigned word of 0x8000 or above, and adding 65536
             // restores it, e.g. -1 gives 65535.
-            if (Hi < 0) attitude += (65536 + Hi); else attitude += Hi;
-            attitude *= 65536;
-            if (Lo < 0) attitude += (65536 + Lo); else attitude += Lo;
+            if (Hi < 0) seconds += (65536 + Hi); else seconds += Hi;
+            seconds *= 65536;
+            if (Lo < 0) seconds += (65536 + Lo); else seconds += Lo;
             // Result is Hi*65536+Lo seconds after 2000-01-01, e.g. Hi=1, Lo=-1 gives 131071.
-            return Year2000.AddSeconds(attitude);
+            return Year2000.AddSeconds(seconds);
         }
 
-        public static DateTime NSF2K2DateTime(double scttime)
+        public static DateTime NSF2K2DateTime(double seconds)
         {
-            return Year2000.AddSeconds(scttime);
+            return Year2000.AddSeconds(seconds);
         }
 
         public static UInt32 DateTime2NSF2K(DateTime date)

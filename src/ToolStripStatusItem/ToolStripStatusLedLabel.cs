@@ -51,9 +51,9 @@ namespace MiscLib.ToolStripStatusItem
                     {
                         Image = OnImage;
 
-                        NewTimer.Stop();
-                        NewTimer.Interval = BlinkInterval;
-                        NewTimer.Start();
+                        BlinkTimer.Stop();
+                        BlinkTimer.Interval = BlinkInterval;
+                        BlinkTimer.Start();
                     }
                 }
             }
@@ -62,22 +62,22 @@ namespace MiscLib.ToolStripStatusItem
 
 
 
-        private readonly Timer NewTimer;
+        private readonly Timer BlinkTimer;
 
         private System.ComponentModel.IContainer components;
 
         private void Handler_Tick(object sender, EventArgs e)
         {
             Image = OffImage;
-            NewTimer.Stop();
+            BlinkTimer.Stop();
         }
 
         public ToolStripStatusLedLabel()
         {
             InitializeComponent();
 
-            NewTimer = new Timer(components);
-            NewTimer.Tick += new EventHandler(Handler_Tick);
+            BlinkTimer = new Timer(components);
+            BlinkTimer.Tick += new EventHandler(Handler_Tick);
         }
 
         public ToolStripStatusLedLabel(System.ComponentModel.IContainer container)
@@ -89,8 +89,8 @@ namespace MiscLib.ToolStripStatusItem
             container.Add(this);
             InitializeComponent();
 
-            NewTimer = new Timer(components);
-            NewTimer.Tick += new EventHandler(Handler_Tick);
+            BlinkTimer = new Timer(components);
+            BlinkTimer.Tick += new EventHandler(Handler_Tick);
         }
 
         #region Component Designer generated code

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using System.Timers;
 
 namespace MiscLib.Clocks.Controls
 {
@@ -167,8 +166,8 @@ namespace MiscLib.Clocks.Controls
 			this.Width = this.Height;
 
 			fRadius = this.Height / 2;
-			fCenterX = (int)this.ClientSize.Width / 2;
-			fCenterY = (int)this.ClientSize.Height / 2;
+			fCenterX = this.ClientSize.Width / 2;
+			fCenterY = this.ClientSize.Height / 2;
 			// All sizes follow Height, because the width was forced equal to it to keep the face
 			// round. For example, height 184 gives radius 92, hour hand 33.2, minute 51.1 and
 			// second 53.3.

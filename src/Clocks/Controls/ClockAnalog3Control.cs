@@ -31,12 +31,12 @@ namespace MiscLib.Clocks.Controls
 			get { return _TicksColor; }
 			set { _TicksColor = value; }
 		}
-		private Color _CentralCirceColor = System.Drawing.Color.Gray;
+		private Color _CentralCircleColor = System.Drawing.Color.Gray;
 		[DefaultValue( typeof( Color ), "Gray" ), Category( "Visual" )]
 		public Color CentralCircleColor
 		{
-			get { return _CentralCirceColor; }
-			set { _CentralCirceColor = value; }
+			get { return _CentralCircleColor; }
+			set { _CentralCircleColor = value; }
 		}
 
 		private TimeSpan _DateTimeDiff;
