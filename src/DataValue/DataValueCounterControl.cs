@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Runtime;
 using System.Globalization;
 
 namespace MiscLib.DataValue
@@ -172,60 +171,59 @@ namespace MiscLib.DataValue
             }
             else
             {
-                double value = MyValue;
-                double checkdigit = Math.Pow(10, MyIntegerDigit);
+                double limit = Math.Pow(10, MyIntegerDigit);
 
                 // Only values from 0 to below 10^IntegerDigit, once rounded to the decimal digits,
                 // are drawn. For example, with 3 integer and 2 decimal digits the limit is 1000,
                 // so 999.5 is shown while 999.999, 1000 and negative values leave the previous
                 // images in place.
-                if (value >= 0 && Math.Round(value, MyDecimalDigit, MidpointRounding.AwayFromZero) < checkdigit)
+                if (MyValue >= 0 && Math.Round(MyValue, MyDecimalDigit, MidpointRounding.AwayFromZero) < limit)
                 {
-                    string digit = "";
+                    string format = "";
                     int inc = MyIntegerDigit;
                     while (inc-- > 0)
                     {
-                        digit += "0";
+                        format += "0";
                     }
 
-                    digit += ".";
+                    format += ".";
 
                     inc = MyDecimalDigit;
                     while (inc-- > 0)
                     {
-                        digit += "0";
+                        format += "0";
                     }
 
                     // The format has one '0' per picture, for example "000.00" for 3 and 2 digits,
                     // so 7.5 becomes "007.50". Invariant culture keeps the separator as '.', which
                     // the loop below looks for.
-                    string stringvalue = value.ToString(digit, CultureInfo.InvariantCulture);
-                    int valueinc = 0;
-                    int inc2_InitX = 0;
-                    bool flg_Int = true;
+                    string valueText = MyValue.ToString(format, CultureInfo.InvariantCulture);
+                    int charIndex = 0;
+                    int pictureIndex = 0;
+                    bool isInteger = true;
 
-                    while (valueinc < stringvalue.Length)
+                    while (charIndex < valueText.Length)
                     {
-                        if (flg_Int)
+                        if (isInteger)
                         {
                             // The image key is the prefix followed by the digit character,
                             // matching the keys set in InitializeComponent.
-                            PicIntegerDigit[inc2_InitX].Image = Iml_DigitBlack.Images[string.Format("DigitBlack{0}", stringvalue[valueinc])];
+                            PicIntegerDigit[pictureIndex].Image = Iml_DigitBlack.Images[string.Format("DigitBlack{0}", valueText[charIndex])];
                         }
                         else
                         {
-                            PicDecimalDigit[inc2_InitX].Image = Iml_DigitRed.Images[string.Format("DigitRed{0}", stringvalue[valueinc])];
+                            PicDecimalDigit[pictureIndex].Image = Iml_DigitRed.Images[string.Format("DigitRed{0}", valueText[charIndex])];
                         }
-                        valueinc++;
-                        inc2_InitX++;
+                        charIndex++;
+                        pictureIndex++;
 
                         // The '.' has no picture of its own. It is skipped, and the index restarts
                         // at 0 for the red decimal row.
-                        if ((flg_Int == true) && (valueinc < stringvalue.Length) && (stringvalue[valueinc] == '.'))
+                        if (isInteger && (charIndex < valueText.Length) && (valueText[charIndex] == '.'))
                         {
-                            valueinc++;
-                            inc2_InitX = 0;
-                            flg_Int = false;
+                            charIndex++;
+                            pictureIndex = 0;
+                            isInteger = false;
                         }
                     }
                 }

@@ -243,7 +243,7 @@ namespace MiscLib.DataValue
             Txb_State.Text = _Error ? "Error" : "OK";
         }
 
-        private void CompComponents()
+        private void FitValueFont()
         {
             // Empty text gives nothing to measure, so the font is left as it is.
             if (Rtb_Value.TextLength == 0) return;
@@ -293,13 +293,13 @@ namespace MiscLib.DataValue
         private void CtrDataValueView_Resize(object sender, EventArgs e)
         {
             // Resizing changes the box, so the font is refitted to the new size.
-            CompComponents();
+            FitValueFont();
         }
 
         private void Rtb_Value_TextChanged(object sender, EventArgs e)
         {
             // ViewRefresh rewrites the text, so each new value also refits the font.
-            CompComponents();
+            FitValueFont();
         }
 
         private void Tmr_NewValue_Tick(object sender, EventArgs e)

@@ -74,7 +74,7 @@ namespace MiscLib.DataValue.Controls
         private bool _BackgroundDrawNeed = true;
         #endregion
 
-        #region Propertier
+        #region Properties
         [DefaultValue(0)]
         [Category("Counter Setup")]
         public int BorderWidth { get { return _BorderWidth; } set { if (value != _BorderWidth) { _BorderWidth = value; Refresh(true); } } }
@@ -238,7 +238,7 @@ namespace MiscLib.DataValue.Controls
             // More characters than tiles means the value does not fit.
             if (DS.Length > (_IntegerDigit + _DecimalDigit))
             {
-                DS = ("OVR");
+                DS = "OVR";
                 // Left-pads to IntegerDigit, so with 5 integer tiles the text becomes "  OVR" and
                 // sits in the rightmost integer tiles.
                 for (; DS.Length < _IntegerDigit; DS = (" " + DS)) ;
@@ -305,10 +305,10 @@ namespace MiscLib.DataValue.Controls
                     break;
             }
 
-            int TotalDigitCount = (_IntegerDigit + _DecimalDigit);
+            int TotalDigitCount = _IntegerDigit + _DecimalDigit;
             // Tile width is the space left after the gaps, shared evenly. A 100 px width with 5
             // tiles and spacing 1 gives (100 - 4) / 5 = 19.2.
-            float DigitW = (float)(ValueRect.Width - (TotalDigitCount - 1) * _DigitSpace) / (TotalDigitCount);
+            float DigitW = (ValueRect.Width - (TotalDigitCount - 1) * _DigitSpace) / TotalDigitCount;
             // A negative height is clamped to 0 so the tiles simply vanish.
             float DigitH = Math.Max(ValueRect.Height, 0);
             SizeF StandardDS = G.MeasureString("0", Font);
@@ -347,11 +347,11 @@ namespace MiscLib.DataValue.Controls
                         // The top and bottom 30% bands fade from a lighter tint at the outer edge
                         // into the base colour. The middle 40% stays solid.
                         RectangleF DigitBack2 = new RectangleF(DigitBack.X, DigitBack.Y, DigitBack.Width, (float)(0.3 * DigitBack.Height));
-                        var B3 = new LinearGradientBrush(DigitBack2, ControlPaint.LightLight(_IntegerBackColor), _IntegerBackColor, LinearGradientMode.Vertical);
-                        BMG.FillRectangle(B3, DigitBack2);
+                        var GradientBrush = new LinearGradientBrush(DigitBack2, ControlPaint.LightLight(_IntegerBackColor), _IntegerBackColor, LinearGradientMode.Vertical);
+                        BMG.FillRectangle(GradientBrush, DigitBack2);
                         DigitBack2 = new RectangleF(DigitBack.X, (float)(DigitBack.Y + 0.7 * DigitBack.Height), DigitBack.Width, (float)(0.3 * DigitBack.Height));
-                        B3 = new LinearGradientBrush(DigitBack2, _IntegerBackColor, ControlPaint.LightLight(_IntegerBackColor), LinearGradientMode.Vertical);
-                        BMG.FillRectangle(B3, DigitBack2);
+                        GradientBrush = new LinearGradientBrush(DigitBack2, _IntegerBackColor, ControlPaint.LightLight(_IntegerBackColor), LinearGradientMode.Vertical);
+                        BMG.FillRectangle(GradientBrush, DigitBack2);
                     }
                 }
                 for (int i = 0; i < _DecimalDigit; i++)
@@ -363,11 +363,11 @@ namespace MiscLib.DataValue.Controls
                     if (_DigitGradient)
                     {
                         RectangleF DigitBack2 = new RectangleF(DigitBack.X, DigitBack.Y, DigitBack.Width, (float)(0.3 * DigitBack.Height));
-                        var B3 = new LinearGradientBrush(DigitBack2, ControlPaint.LightLight(_DecimalBackColor), _DecimalBackColor, LinearGradientMode.Vertical);
-                        BMG.FillRectangle(B3, DigitBack2);
+                        var GradientBrush = new LinearGradientBrush(DigitBack2, ControlPaint.LightLight(_DecimalBackColor), _DecimalBackColor, LinearGradientMode.Vertical);
+                        BMG.FillRectangle(GradientBrush, DigitBack2);
                         DigitBack2 = new RectangleF(DigitBack.X, (float)(DigitBack.Y + 0.7 * DigitBack.Height), DigitBack.Width, (float)(0.3 * DigitBack.Height));
-                        B3 = new LinearGradientBrush(DigitBack2, _DecimalBackColor, ControlPaint.LightLight(_DecimalBackColor), LinearGradientMode.Vertical);
-                        BMG.FillRectangle(B3, DigitBack2);
+                        GradientBrush = new LinearGradientBrush(DigitBack2, _DecimalBackColor, ControlPaint.LightLight(_DecimalBackColor), LinearGradientMode.Vertical);
+                        BMG.FillRectangle(GradientBrush, DigitBack2);
                     }
                 }
 
@@ -435,16 +435,16 @@ namespace MiscLib.DataValue.Controls
             if (Math.Abs(Val) > 1)
             {
                 double log10 = Math.Log10(Math.Abs(Val));
-                int fl = (int)(Math.Floor(log10)) + 1;
+                int DigitCount = (int)Math.Floor(log10) + 1;
                 // Reserves one integer tile more than the value needs. For 1234.5, log10 is about
                 // 3.09, floor + 1 gives 4, and IntegerDigit becomes 5.
-                fl++;
+                DigitCount++;
 
-                if (IntegerDigit < fl)
+                if (IntegerDigit < DigitCount)
                 {
                     // Goes through the property, so the background is rebuilt with the new tile
                     // count.
-                    IntegerDigit = fl;
+                    IntegerDigit = DigitCount;
 
                 }
             }

@@ -352,7 +352,7 @@ namespace MiscLib.DataValue.Controls
 
 
 
-        #region Backgroud
+        #region Background
 
         private Bitmap _BackgroundBitmap = null;
 
@@ -419,9 +419,9 @@ namespace MiscLib.DataValue.Controls
             SizeF TextSize = G.MeasureString(TEXT, Font, -1, StringFormat.GenericDefault);
             // Вычислить шрифт строки для максимального заполнения габарита
             // A lamp of no size still gets a 1 pt font, as a Font needs a positive size.
-            using Font Font1 = new Font(Font.Name, Math.Max(Font.Size * RectF.Width / TextSize.Width * 0.95f, 1), FontStyle.Bold);
+            using Font ValueFont = new Font(Font.Name, Math.Max(Font.Size * RectF.Width / TextSize.Width * 0.95f, 1), FontStyle.Bold);
 
-            G.DrawString(TEXT, Font1, Brushes.Black, RectF,
+            G.DrawString(TEXT, ValueFont, Brushes.Black, RectF,
                 new StringFormat(StringFormat.GenericDefault)
                 {
                     Alignment = StringAlignment.Center,

@@ -183,20 +183,20 @@ namespace MiscLib.DataValue.Controls
             String SVal;
             switch (_ViewType)
             {
-                case (ViewTypes.Date):
+                case ViewTypes.Date:
                     SVal = _ValueDateTime.ToString("yyyy-MM-dd");
                     break;
-                case (ViewTypes.DateTime):
+                case ViewTypes.DateTime:
                     // This view uses two lines. Value_Draw counts the lines when it scales the
                     // font.
                     SVal = _ValueDateTime.ToString("yyyy-MM-dd\nHH:mm:ss");
                     break;
-                case (ViewTypes.String):
+                case ViewTypes.String:
                     // Falls back to the formatted Value only when ValueStr is null. An empty
                     // string is shown as empty.
                     SVal = _ValueStr ?? _Value.ToString(_Format);
                     break;
-                case (ViewTypes.Value):
+                case ViewTypes.Value:
                 default:
                     SVal = _Value.ToString(_Format);
                     // The unit is appended only in the Value view.
@@ -231,7 +231,7 @@ namespace MiscLib.DataValue.Controls
             }
             else
             {
-                BC = (this._Error) ? Color.Red : _ValueBackColor;
+                BC = this._Error ? Color.Red : _ValueBackColor;
             }
             Value_Draw(G, ValueRect, BC, SVal);
         }
@@ -285,10 +285,10 @@ namespace MiscLib.DataValue.Controls
 
             // The scale is the smaller of the height and width ratios. For a 20 px rectangle, 10
             // px font height, and 80 px text in a 40 px box, this gives min(2, 0.5) = 0.5.
-            AdjR1 = (float)RectF.Height / this.Font.GetHeight();
+            AdjR1 = RectF.Height / this.Font.GetHeight();
             // An empty caption uses a width ratio of 1 instead of dividing by a zero measured
             // width.
-            AdjR2 = String.IsNullOrEmpty(TT) ? 1 : (float)RectF.Width / G.MeasureString(TT, this.Font).Width;
+            AdjR2 = String.IsNullOrEmpty(TT) ? 1 : RectF.Width / G.MeasureString(TT, this.Font).Width;
             float AdjTextSize = this._TextAutoSize ? Math.Min(AdjR2, AdjR1) : 1;
 
             F = new Font(this.Font.Name, this.Font.Size * AdjTextSize);
@@ -307,13 +307,13 @@ namespace MiscLib.DataValue.Controls
             // half the height per line.
             int TLines = TT.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None).Length;
 
-            float AdjR1 = (float)RectF.Height / (this.Font.GetHeight() * TLines);
-            float AdjR2 = (float)RectF.Width / G.MeasureString(TT, this.Font).Width;
+            float AdjR1 = RectF.Height / (this.Font.GetHeight() * TLines);
+            float AdjR2 = RectF.Width / G.MeasureString(TT, this.Font).Width;
             // A NaN width ratio falls back to 1, leaving the height ratio to decide.
             if (float.IsNaN(AdjR2)) AdjR2 = 1;
-            float adjTextSize = this._TextAutoSize ? Math.Min(AdjR2, AdjR1) : 1;
+            float AdjTextSize = this._TextAutoSize ? Math.Min(AdjR2, AdjR1) : 1;
 
-            using Font F = new Font(this.Font.Name, this.Font.Size * adjTextSize);
+            using Font F = new Font(this.Font.Name, this.Font.Size * AdjTextSize);
 
             G.SmoothingMode = SmoothingMode.HighQuality;
             G.PixelOffsetMode = PixelOffsetMode.HighQuality;
