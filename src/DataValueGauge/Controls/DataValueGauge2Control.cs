@@ -827,8 +827,8 @@ namespace MiscLib.DataValueGauge.Controls
         private float[] _RangeStopValue = {
                 -30.0f, -10.0f, 10.0f, 30.0f, 50.0f };
 
-        private Color _HandColor1 = Color.DarkRed;
-        private Color _HandColor2 = Color.DarkRed;
+        private Color _HandColor = Color.DarkRed;
+        private Color _HandCenterColor = Color.DarkRed;
         private int _HandWidth = 2;
         private Timer HandTimer;
 
@@ -996,9 +996,9 @@ namespace MiscLib.DataValueGauge.Controls
         /// (10 - 6) / 8.67, about 0.46. The calculation uses floats, so a zero sum gives infinity
         /// or NaN, not an exception.
         /// </summary>
-        private float AsymetricCompute()
+        private float AsymmetricCompute()
         {
-            // Compute Asymetry
+            // Compute Asymmetry
             float max = Math.Max(Math.Abs(_ValueR),
                      Math.Max(Math.Abs(_ValueS),
                               Math.Abs(_ValueT)));
@@ -1077,7 +1077,7 @@ namespace MiscLib.DataValueGauge.Controls
         /// Draws three orange spokes 120 degrees apart (up, lower right and lower left, since y
         /// grows downward), each 10 pixels long with a 4-pixel dot at its end.
         /// </summary>
-        private void Asymetric_Draw(
+        private void Asymmetric_Draw(
             Graphics G,
             int Radius)
         {
@@ -1145,11 +1145,11 @@ namespace MiscLib.DataValueGauge.Controls
 
                 // The needle starts at the rim of the hub circle, not at the exact centre, so the
                 // filled hub stays visible.
-                PointF End = new PointF(
+                PointF Beg = new PointF(
                     _ArcCenter.X + CenterRadius * (float)Math.Cos(Phi),
                     _ArcCenter.Y + CenterRadius * (float)Math.Sin(Phi));
 
-                PointF Beg = new PointF(
+                PointF End = new PointF(
                     _ArcCenter.X + Length * (float)Math.Cos(Phi),
                     _ArcCenter.Y + Length * (float)Math.Sin(Phi));
 
@@ -1168,8 +1168,8 @@ namespace MiscLib.DataValueGauge.Controls
                   _ArcCenter.Y + ((CenterRadius) + (Length / 8))
                   * (float)Math.Sin(Phi));
 
-                G.DrawLine(new Pen(_HandColor1, _HandWidth), End, Beg);
-                G.DrawLine(new Pen(_HandColor1, _HandWidth), Beg2, End2);
+                G.DrawLine(new Pen(_HandColor, _HandWidth), Beg, End);
+                G.DrawLine(new Pen(_HandColor, _HandWidth), Beg2, End2);
             }
         }
 
@@ -1328,99 +1328,99 @@ namespace MiscLib.DataValueGauge.Controls
         /// </summary>
         private ContextMenuStrip ContextMenuBuild()
         {
-            var CM = new ContextMenuStrip();
+            var Menu = new ContextMenuStrip();
 
-            var IT1 = new ToolStripMenuItem(
+            var ItemShowValue = new ToolStripMenuItem(
                 "Show Value")
             {
                 CheckOnClick = true,
                 Checked = ValueView
             };
-            IT1.Click += new EventHandler(Handler_CM_ShowValue_Click);
-            CM.Items.Add(IT1);
+            ItemShowValue.Click += new EventHandler(Handler_CM_ShowValue_Click);
+            Menu.Items.Add(ItemShowValue);
 
-            var IT2 = new ToolStripMenuItem(
+            var ItemAutosizeValue = new ToolStripMenuItem(
                 "Auto size Value")
             {
                 CheckOnClick = true,
                 Checked = ValueFontAutosize
             };
-            IT2.Click += new EventHandler(Handler_CM_AutosizeValue_Click);
-            CM.Items.Add(IT2);
+            ItemAutosizeValue.Click += new EventHandler(Handler_CM_AutosizeValue_Click);
+            Menu.Items.Add(ItemAutosizeValue);
 
-            ToolStripItem IT11 = new ToolStripSeparator();
-            CM.Items.Add(IT11);
+            ToolStripItem Separator = new ToolStripSeparator();
+            Menu.Items.Add(Separator);
 
             // This shows the current limits, which may have been widened automatically and differ
             // from ScaleMinValue and ScaleMaxValue.
-            ToolStripItem IT21 = new ToolStripLabel(String.Format(
+            ToolStripItem LabelRange = new ToolStripLabel(String.Format(
                 "Range is {0} ... {1}",
                 _ScaleMinCurr, _ScaleMaxCurr));
-            CM.Items.Add(IT21);
+            Menu.Items.Add(LabelRange);
 
-            var IT31 = new ToolStripMenuItem(String.Format(
+            var ItemScaleExponent = new ToolStripMenuItem(String.Format(
                 "Scale exponent is {0}", _ScaleExponent));
-            CM.Items.Add(IT31);
+            Menu.Items.Add(ItemScaleExponent);
 
-            var IT311 = new ToolStripMenuItem("-3");
-            IT311.Click += new EventHandler(Handler_CM_MultiplyExponentM3_Click);
-            IT31.DropDownItems.Add(IT311);
+            var ItemExponentM3 = new ToolStripMenuItem("-3");
+            ItemExponentM3.Click += new EventHandler(Handler_CM_MultiplyExponentM3_Click);
+            ItemScaleExponent.DropDownItems.Add(ItemExponentM3);
 
-            var IT312 = new ToolStripMenuItem("0");
-            IT312.Click += new EventHandler(Handler_CM_MultiplyExponent0_Click);
-            IT31.DropDownItems.Add(IT312);
+            var ItemExponent0 = new ToolStripMenuItem("0");
+            ItemExponent0.Click += new EventHandler(Handler_CM_MultiplyExponent0_Click);
+            ItemScaleExponent.DropDownItems.Add(ItemExponent0);
 
-            var IT313 = new ToolStripMenuItem("+3");
-            IT313.Click += new EventHandler(Handler_CM_MultiplyExponentP3_Click);
-            IT31.DropDownItems.Add(IT313);
+            var ItemExponentP3 = new ToolStripMenuItem("+3");
+            ItemExponentP3.Click += new EventHandler(Handler_CM_MultiplyExponentP3_Click);
+            ItemScaleExponent.DropDownItems.Add(ItemExponentP3);
 
-            var IT41 = new ToolStripMenuItem("Scale Min auto")
+            var ItemScaleMinAuto = new ToolStripMenuItem("Scale Min auto")
             {
                 CheckOnClick = true,
                 Checked = ScaleMinAuto
             };
-            IT41.Click += new EventHandler(Handler_CM_ItemScaleMinAuto_Click);
-            CM.Items.Add(IT41);
+            ItemScaleMinAuto.Click += new EventHandler(Handler_CM_ItemScaleMinAuto_Click);
+            Menu.Items.Add(ItemScaleMinAuto);
 
-            ToolStripItem IT42 = new ToolStripMenuItem("Scale Min reset");
-            IT42.Click += new EventHandler(Handler_CM_ItemScaleMinReset_Click);
-            CM.Items.Add(IT42);
+            ToolStripItem ItemScaleMinReset = new ToolStripMenuItem("Scale Min reset");
+            ItemScaleMinReset.Click += new EventHandler(Handler_CM_ItemScaleMinReset_Click);
+            Menu.Items.Add(ItemScaleMinReset);
 
-            ToolStripItem IT43 = new ToolStripMenuItem(String.Format(
+            ToolStripItem ItemScaleMinValue = new ToolStripMenuItem(String.Format(
                 "Scale Min to {0}", ScaleMinValue));
-            IT43.Click += new EventHandler(Handler_CM_ItemScaleMinValue_Click);
-            CM.Items.Add(IT43);
+            ItemScaleMinValue.Click += new EventHandler(Handler_CM_ItemScaleMinValue_Click);
+            Menu.Items.Add(ItemScaleMinValue);
 
-            var IT51 = new ToolStripMenuItem("Scale Max auto")
+            var ItemScaleMaxAuto = new ToolStripMenuItem("Scale Max auto")
             {
                 CheckOnClick = true,
                 Checked = ScaleMaxAuto
             };
-            IT51.Click += new EventHandler(Handler_CM_ItemScaleMaxAuto_Click);
-            CM.Items.Add(IT51);
+            ItemScaleMaxAuto.Click += new EventHandler(Handler_CM_ItemScaleMaxAuto_Click);
+            Menu.Items.Add(ItemScaleMaxAuto);
 
-            ToolStripItem IT52 = new ToolStripMenuItem("Scale Max reset");
-            IT52.Click += new EventHandler(Handler_CM_ItemScaleMaxReset_Click);
-            CM.Items.Add(IT52);
+            ToolStripItem ItemScaleMaxReset = new ToolStripMenuItem("Scale Max reset");
+            ItemScaleMaxReset.Click += new EventHandler(Handler_CM_ItemScaleMaxReset_Click);
+            Menu.Items.Add(ItemScaleMaxReset);
 
-            ToolStripItem IT53 = new ToolStripMenuItem(String.Format(
+            ToolStripItem ItemScaleMaxValue = new ToolStripMenuItem(String.Format(
                 "Scale Max to {0}", ScaleMaxValue));
-            IT53.Click += new EventHandler(Handler_CM_ItemScaleMaxValue_Click);
-            CM.Items.Add(IT53);
+            ItemScaleMaxValue.Click += new EventHandler(Handler_CM_ItemScaleMaxValue_Click);
+            Menu.Items.Add(ItemScaleMaxValue);
 
-            ToolStripItem IT61 = new ToolStripMenuItem(String.Format(
+            ToolStripItem ItemScaleMajorInc = new ToolStripMenuItem(String.Format(
                 "Scale lines Major Increase to {0}",
                 ScaleLinesMajorCount + 1));
-            IT61.Click += new EventHandler(Handler_CM_ItemScaleMajorInc_Click);
-            CM.Items.Add(IT61);
+            ItemScaleMajorInc.Click += new EventHandler(Handler_CM_ItemScaleMajorInc_Click);
+            Menu.Items.Add(ItemScaleMajorInc);
 
-            ToolStripItem IT62 = new ToolStripMenuItem(String.Format(
+            ToolStripItem ItemScaleMajorDec = new ToolStripMenuItem(String.Format(
                 "Scale lines Major Decrease to {0}",
                 ScaleLinesMajorCount - 1));
-            IT62.Click += new EventHandler(Handler_CM_ItemScaleMajorDec_Click);
-            CM.Items.Add(IT62);
+            ItemScaleMajorDec.Click += new EventHandler(Handler_CM_ItemScaleMajorDec_Click);
+            Menu.Items.Add(ItemScaleMajorDec);
 
-            return CM;
+            return Menu;
         }
 
         private void Handler_CM_ShowValue_Click(object sender, EventArgs e)
@@ -1577,7 +1577,7 @@ namespace MiscLib.DataValueGauge.Controls
             Graphics G = e.Graphics;
 
             // Text
-            SizeF SText = G.MeasureString(Text, Font);
+            SizeF TextSize = G.MeasureString(Text, Font);
 
             // Value
             string SValue = "";
@@ -1603,12 +1603,12 @@ namespace MiscLib.DataValueGauge.Controls
                 SValue += " [" + _Unit + "]";
             SValue = SValue.Trim();
 
-            SizeF SValue2 = G.MeasureString(SValue, _ValueFont);
+            SizeF ValueSize = G.MeasureString(SValue, _ValueFont);
             if (_ValueFontAutosize)
             {
                 // With autosize, the value line takes 10% of the control height, at most 12
                 // pixels, and the font is then fitted to that height.
-                SValue2.Height = Math.Min(12, 0.1f * Height);
+                ValueSize.Height = Math.Min(12, 0.1f * Height);
             }
 
             RectangleF AreaText;
@@ -1625,7 +1625,7 @@ namespace MiscLib.DataValueGauge.Controls
                         Padding.Left,
                         Padding.Top,
                         Width - Padding.Left - Padding.Right,
-                        SText.Height);
+                        TextSize.Height);
 
                     if (!_ValueView)
                     {
@@ -1640,9 +1640,9 @@ namespace MiscLib.DataValueGauge.Controls
                     {
                         AreaValue = new RectangleF(
                             Padding.Left,
-                            Height - Padding.Bottom - SValue2.Height,
+                            Height - Padding.Bottom - ValueSize.Height,
                             Width - Padding.Left - Padding.Right,
-                            SValue2.Height);
+                            ValueSize.Height);
                         AreaScale = new RectangleF(
                             Padding.Left,
                             Padding.Top + AreaText.Height + 3,
@@ -1657,7 +1657,7 @@ namespace MiscLib.DataValueGauge.Controls
                     AreaText = new RectangleF(
                         Padding.Left,
                         Padding.Top,
-                        SText.Height,
+                        TextSize.Height,
                         Height - Padding.Top - Padding.Bottom);
 
                     if (!_ValueView)
@@ -1673,14 +1673,14 @@ namespace MiscLib.DataValueGauge.Controls
                     {
                         AreaValue = new RectangleF(
                             Padding.Left + AreaText.Width + 3,
-                            Height - Padding.Bottom - SValue2.Height,
-                            Width - Padding.Left - Padding.Right - 3 - SText.Height,
-                            SValue2.Height);
+                            Height - Padding.Bottom - ValueSize.Height,
+                            Width - Padding.Left - Padding.Right - 3 - TextSize.Height,
+                            ValueSize.Height);
                         AreaScale = new RectangleF(
                             Padding.Left + AreaText.Width + 3,
                             Padding.Top,
                             Width - Padding.Left - Padding.Right - 3 - AreaText.Width,
-                            Height - Padding.Top - Padding.Bottom - 3 - SValue2.Height);
+                            Height - Padding.Top - Padding.Bottom - 3 - ValueSize.Height);
                     }
                     break;
                 }
@@ -1688,9 +1688,9 @@ namespace MiscLib.DataValueGauge.Controls
                 {
                     AreaText = new RectangleF(
                         Padding.Left,
-                        Height - Padding.Bottom - SText.Height,
+                        Height - Padding.Bottom - TextSize.Height,
                         Width - Padding.Left - Padding.Right,
-                        SText.Height);
+                        TextSize.Height);
                     if (!_ValueView)
                     {
                         AreaValue = new RectangleF();
@@ -1704,23 +1704,23 @@ namespace MiscLib.DataValueGauge.Controls
                     {
                         AreaValue = new RectangleF(
                             Padding.Left,
-                            Height - Padding.Bottom - AreaText.Height - 3 - SValue2.Height,
+                            Height - Padding.Bottom - AreaText.Height - 3 - ValueSize.Height,
                             Width - Padding.Left - Padding.Right,
-                            SValue2.Height);
+                            ValueSize.Height);
                         AreaScale = new RectangleF(
                             Padding.Left,
                             Padding.Top,
                             Width - Padding.Left - Padding.Right,
-                            Height - Padding.Top - Padding.Bottom - 3 - AreaText.Height - 3 - SValue2.Height);
+                            Height - Padding.Top - Padding.Bottom - 3 - AreaText.Height - 3 - ValueSize.Height);
                     }
                     break;
                 }
                 case TextPositions.Right:
                 {
                     AreaText = new RectangleF(
-                        Width - Padding.Left - SText.Height,
+                        Width - Padding.Left - TextSize.Height,
                         Padding.Top,
-                        SText.Height,
+                        TextSize.Height,
                         Height - Padding.Top - Padding.Bottom);
                     if (!_ValueView)
                     {
@@ -1735,14 +1735,14 @@ namespace MiscLib.DataValueGauge.Controls
                     {
                         AreaValue = new RectangleF(
                             Padding.Left,
-                            Height - Padding.Bottom - SValue2.Height,
-                            Width - Padding.Left - Padding.Right - 3 - SText.Height,
-                            SValue2.Height);
+                            Height - Padding.Bottom - ValueSize.Height,
+                            Width - Padding.Left - Padding.Right - 3 - TextSize.Height,
+                            ValueSize.Height);
                         AreaScale = new RectangleF(
                             Padding.Left,
                             Padding.Top,
                             Width - Padding.Left - Padding.Right - 3 - AreaText.Width,
-                            Height - Padding.Top - Padding.Bottom - 3 - SValue2.Height);
+                            Height - Padding.Top - Padding.Bottom - 3 - ValueSize.Height);
                     }
 
                     break;
@@ -1763,41 +1763,41 @@ namespace MiscLib.DataValueGauge.Controls
                     {
                         AreaValue = new RectangleF(
                                 Padding.Left,
-                                Height - Padding.Bottom - SValue2.Height,
+                                Height - Padding.Bottom - ValueSize.Height,
                                 Width - Padding.Left - Padding.Right,
-                                SValue2.Height);
+                                ValueSize.Height);
                         AreaScale = new RectangleF(
                             Padding.Left,
                             Padding.Top,
                             Width - Padding.Left - Padding.Right,
-                            Height - SValue2.Height - Padding.Top - Padding.Bottom - 3);
+                            Height - ValueSize.Height - Padding.Top - Padding.Bottom - 3);
                     }
 
                     break;
                 }
             }
 
-            PointF Point1 = new PointF();
-            PointF Point2 = new PointF();
+            PointF ArcBoxMin = new PointF();
+            PointF ArcBoxMax = new PointF();
             // This finds the bounding box of the arc on a unit circle by sampling the sweep in 100
             // steps. Both corners start at (0,0), so the centre is always inside the box. For
             // start 135 and sweep 270, x spans -1..1 and y spans -1..0.707, which makes a box of 2
             // by 1.707.
             for (float Ang = 0; Ang < _BaseArcSweep; Ang += _BaseArcSweep / 100f)
             {
-                Point1.X = (float)Math.Min(Point1.X,
+                ArcBoxMin.X = (float)Math.Min(ArcBoxMin.X,
                     Math.Cos((_BaseArcStart + Ang) * Math.PI / 180));
-                Point2.X = (float)Math.Max(Point2.X,
+                ArcBoxMax.X = (float)Math.Max(ArcBoxMax.X,
                     Math.Cos((_BaseArcStart + Ang) * Math.PI / 180));
-                Point1.Y = (float)Math.Min(Point1.Y,
+                ArcBoxMin.Y = (float)Math.Min(ArcBoxMin.Y,
                     Math.Sin((_BaseArcStart + Ang) * Math.PI / 180));
-                Point2.Y = (float)Math.Max(Point2.Y,
+                ArcBoxMax.Y = (float)Math.Max(ArcBoxMax.Y,
                     Math.Sin((_BaseArcStart + Ang) * Math.PI / 180));
             }
 
             SizeF AreaSizeXY = new SizeF(
-                (float)(Math.Abs(Point2.X) + Math.Abs(Point1.X)),
-                (float)(Math.Abs(Point2.Y) + Math.Abs(Point1.Y)));
+                Math.Abs(ArcBoxMax.X) + Math.Abs(ArcBoxMin.X),
+                Math.Abs(ArcBoxMax.Y) + Math.Abs(ArcBoxMin.Y));
 
             // The radius is the largest that fits the unit box into the scale area, reduced to 90%
             // as a margin. A 200 by 170 area with the 2 by 1.707 box gives 0.9 * min(100, 99.6),
@@ -1814,11 +1814,11 @@ namespace MiscLib.DataValueGauge.Controls
                     _ArcRadius * AreaSizeXY.Width,
                     _ArcRadius * AreaSizeXY.Height);
 
-            // Point1 holds the negative extremes, so subtracting it moves the centre inside the
+            // ArcBoxMin holds the negative extremes, so subtracting it moves the centre inside the
             // box by the amount the arc reaches left of and above the centre.
             _ArcCenter = new PointF(
-                    AreaArc.X - _ArcRadius * Point1.X,
-                    AreaArc.Y - _ArcRadius * Point1.Y);
+                    AreaArc.X - _ArcRadius * ArcBoxMin.X,
+                    AreaArc.Y - _ArcRadius * ArcBoxMin.Y);
 
             int MajorRadOut = _ArcRadius;
             int MajorRadIn = (int)(_ArcRadius * 0.9);
@@ -1864,21 +1864,21 @@ namespace MiscLib.DataValueGauge.Controls
 
                     // Each range is clipped to the current scale. A range lying wholly outside the
                     // scale ends up with stop <= start and is skipped.
-                    float Start1 = Math.Max(_RangeStartValue[I], _ScaleMinCurr);
-                    float Stop1 = Math.Min(_RangeStopValue[I], _ScaleMaxCurr);
+                    float ClippedStart = Math.Max(_RangeStartValue[I], _ScaleMinCurr);
+                    float ClippedStop = Math.Min(_RangeStopValue[I], _ScaleMaxCurr);
 
                     // A range that is empty after clipping adds no path and no fill.
-                    if (Stop1 <= Start1) continue;
+                    if (ClippedStop <= ClippedStart) continue;
 
                     // Range limits are converted from values to degrees along the base arc, using
                     // the same mapping as the hand.
                     float ArcAngStart =
                         _BaseArcStart
-                      + ((Start1 - _ScaleMinCurr))
+                      + ((ClippedStart - _ScaleMinCurr))
                       * _BaseArcSweep
                       / (_ScaleMaxCurr - _ScaleMinCurr);
                     float ArcAngSweep =
-                        (Stop1 - Start1) * _BaseArcSweep
+                        (ClippedStop - ClippedStart) * _BaseArcSweep
                       / (_ScaleMaxCurr - _ScaleMinCurr);
                     int RadOut = _ArcRadius;
                     int RadIn = (int)(_ArcRadius * 0.9);
@@ -2168,13 +2168,13 @@ namespace MiscLib.DataValueGauge.Controls
             G.ResetTransform();
 
             // Hand-center
-            int RadOut2 = _HandWidth * 2;
+            int HandCenterRadius = _HandWidth * 2;
             // The hub radius is twice the hand width, capped at 20 pixels.
-            if (RadOut2 > 20) RadOut2 = 20;
+            if (HandCenterRadius > 20) HandCenterRadius = 20;
             // Hub colour priority, where later assignments win: the hand colour, then green while
             // the hand animates, then red when the value is outside the current scale, then yellow
             // during the highlight.
-            Color BrushColor = _HandColor2;
+            Color BrushColor = _HandCenterColor;
             if (HandTimer.Enabled) BrushColor = Color.LimeGreen;
             // Automatic widening happens here, during painting. The current limit moves to the
             // next ladder step beyond the value, and the background is rebuilt for the new scale.
@@ -2201,27 +2201,27 @@ namespace MiscLib.DataValueGauge.Controls
             // Hand-center pixel
             G.FillEllipse(
                 new SolidBrush(BrushColor),
-                _ArcCenter.X - RadOut2,
-                _ArcCenter.Y - RadOut2,
-                2 * RadOut2,
-                2 * RadOut2);
-            G.DrawEllipse(new Pen(_HandColor2, _HandWidth),
-                 _ArcCenter.X - RadOut2,
-                 _ArcCenter.Y - RadOut2,
-                 2 * RadOut2,
-                 2 * RadOut2);
+                _ArcCenter.X - HandCenterRadius,
+                _ArcCenter.Y - HandCenterRadius,
+                2 * HandCenterRadius,
+                2 * HandCenterRadius);
+            G.DrawEllipse(new Pen(_HandCenterColor, _HandWidth),
+                 _ArcCenter.X - HandCenterRadius,
+                 _ArcCenter.Y - HandCenterRadius,
+                 2 * HandCenterRadius,
+                 2 * HandCenterRadius);
 
-            // Draw asymetric arrows
-            float asymVal = AsymetricCompute();
+            // Draw asymmetric arrows
+            float asymVal = AsymmetricCompute();
             // A spread above 30% of the mean magnitude shows the imbalance mark. While the phases
             // are still NaN the ratio is NaN, the comparison is false and nothing is drawn.
             if (asymVal > 0.30) // (30%)
             {
-                Asymetric_Draw(G, 2 * RadOut2);
+                Asymmetric_Draw(G, 2 * HandCenterRadius);
             }
 
             // Draw Hand
-            Hand_Draw(G, RadOut2);
+            Hand_Draw(G, HandCenterRadius);
 
             // Draw Value
             Value_Draw(G, AreaValue, SValue);
@@ -2259,8 +2259,8 @@ namespace MiscLib.DataValueGauge.Controls
 
                 if (e.Button == MouseButtons.Right)
                 {
-                    var CM = ContextMenuBuild();
-                    CM.Show(this, e.Location);
+                    var Menu = ContextMenuBuild();
+                    Menu.Show(this, e.Location);
                 }
             }
         }
