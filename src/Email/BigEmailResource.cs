@@ -16,8 +16,7 @@ namespace MiscLib.Email
         {
             // ToArray copies the whole buffer regardless of Position, so the caller keeps
             // ownership of its own stream.
-            var data = ImageStream.ToArray();
-            this.MS = new MemoryStream(data);
+            this.MS = new MemoryStream(ImageStream.ToArray());
             LR = new LinkedResource(this.MS, new ContentType("image/png"));
             // An HTML body refers to this image as cid: plus this ID.
             LR.ContentId = Guid.NewGuid().ToString();

@@ -96,7 +96,7 @@ namespace MiscLib.Encoding
 						}
 					} else
 					{
-						if (ignoreInvalidCharacters == false)
+						if (!ignoreInvalidCharacters)
 							throw new ArgumentException("Argument data contains some invalid characters!");
 					}
 				return memoryStream.ToArray();

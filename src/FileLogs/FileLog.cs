@@ -73,10 +73,9 @@ namespace MiscLib.FileLogs
                     var PathFileName = CurrentPathFileName;
                     Close();
                     // Read log data from disk
-                    var buf = File.ReadAllBytes(PathFileName);
                     // The attachment reads from this in-memory copy, so the message does not keep the
                     // log file open.
-                    var ms = new MemoryStream(buf);
+                    var ms = new MemoryStream(File.ReadAllBytes(PathFileName));
                     Attachment LogAttach = new Attachment(ms, Path.GetFileName(PathFileName));
                     Message.Attachments.Add(LogAttach);
                 }
