@@ -77,14 +77,12 @@ namespace MiscLib.Terminal
                 // Walks row 0 from column 0 to 7. It stops at a button whose args are equal to EA,
                 // or at the first empty button, which takes EA. Once all eight hold different
                 // args, new sends are not stored.
-                Control Ctrl = Tlp_Buttons.GetControlFromPosition(i, 0) as Button;
-                if (Ctrl is System.Windows.Forms.Button B)
+                if (Tlp_Buttons.GetControlFromPosition(i, 0) is Button B)
                 {
                     if (B.Tag is SendDataEventArgs C)
                     {
                         if (C.Equals(EA))
                         {
-                            C = EA;
                             break; // for
                         }
                     }
@@ -113,18 +111,18 @@ namespace MiscLib.Terminal
             SendDataEventArgs EA = new SendDataEventArgs();
             if (_DataMode == TerminalDataModes.Text)
             {
-                string SendData = Txb_SendData.Text;
+                string SendText = Txb_SendData.Text;
                 if (chb_SendCR.Checked)
                 {
                     // CR goes before LF, so both checked gives "\r\n".
-                    SendData += "\r";
+                    SendText += "\r";
                 }
                 if (chb_SendLF.Checked)
                 {
-                    SendData += "\n";
+                    SendText += "\n";
                 }
                 // Characters outside ASCII are sent as '?'.
-                EA.Data = System.Text.Encoding.ASCII.GetBytes(SendData);
+                EA.Data = System.Text.Encoding.ASCII.GetBytes(SendText);
             }
             else
             {

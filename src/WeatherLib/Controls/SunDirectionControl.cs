@@ -181,7 +181,7 @@ namespace WeatherLib.Controls
         private void Speed_Draw(Graphics G, RectangleF RectF, string ValueStr)
         {
             Font Ft;
-            if (_ValueFontAutosize == true)
+            if (_ValueFontAutosize)
             {
                 float HeightScale = RectF.Height / _ValueFont.GetHeight();
                 float WidthScale = RectF.Width / G.MeasureString(ValueStr, _ValueFont).Width;
@@ -203,7 +203,7 @@ namespace WeatherLib.Controls
         private void Direction_Draw(Graphics G, RectangleF RectF, string ValueStr)
         {
             Font Ft;
-            if (_ValueFontAutosize == true)
+            if (_ValueFontAutosize)
             {
                 // Scales the base font so the text fills the box on whichever side is tighter: a
                 // 47x15 box with text 30 wide and 13 high gives min(1.57, 1.15) = 1.15.
