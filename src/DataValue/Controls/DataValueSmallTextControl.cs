@@ -145,7 +145,7 @@ namespace MiscLib.DataValue.Controls
             get { return _Error; }
             // Assigning true always re-flashes, so repeated errors stay visible. Assigning false
             // only acts when it clears an error.
-            set { if (value != _Error || value == true) { _Error = value; HighlightStart(); Refresh(); } }
+            set { if (value != _Error || value) { _Error = value; HighlightStart(); Refresh(); } }
         }
         [Category("ValueText Value")]
         public DateTime ValueDateTime
