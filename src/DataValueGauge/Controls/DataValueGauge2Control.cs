@@ -1938,25 +1938,25 @@ namespace MiscLib.DataValueGauge.Controls
 
                 // Draw the scale-lines
                 SizeF ScaleSizeMax = new SizeF();
-                // The step is in scale units, not degrees, despite the name Ang. For -50..50 with
-                // 6 major lines the step is 16.67, which puts labelled ticks at -50, -33.3, ...
-                // 50, seven in all.
-                float MajorScaleAngStep = (
+                // The step is in scale units, not degrees. For -50..50 with 6 major lines the step
+                // is 16.67, which puts labelled ticks at -50, -33.3, ... 50, seven in all.
+                float MajorScaleStep = (
                     _ScaleMaxCurr
                     - _ScaleMinCurr) / _ScaleLinesMajorCount;
-                float Ang = 0.0f;
+                float ScaleOffset = 0.0f;
                 int Count = 0;
-                // Ang runs from 0 to the span inclusive, so both end values get a tick. The
-                // counter below stops the loop after 101 passes whatever the span and step are.
-                while (Ang <= (_ScaleMaxCurr - _ScaleMinCurr))
+                // ScaleOffset runs from 0 to the span inclusive, so both end values get a tick.
+                // The counter below stops the loop after 101 passes whatever the span and step
+                // are.
+                while (ScaleOffset <= (_ScaleMaxCurr - _ScaleMinCurr))
                 {
                     // Labels show the value divided by 10^ScaleExponent. With exponent 3, a tick
                     // at 2000 prints as "2" and the unit gets the prefix from MultiplyPrefix.
                     float ExpVal = (float)Math.Pow(10.0, _ScaleExponent);
-                    string S = ((_ScaleMinCurr + Ang) / ExpVal).ToString(_ScaleFormat);
+                    string S = ((_ScaleMinCurr + ScaleOffset) / ExpVal).ToString(_ScaleFormat);
                     double Phi =
                           (_BaseArcStart
-                           + Ang * _BaseArcSweep
+                           + ScaleOffset * _BaseArcSweep
                            / (_ScaleMaxCurr - _ScaleMinCurr))
                          * Math.PI / 180;
 
@@ -2000,17 +2000,17 @@ namespace MiscLib.DataValueGauge.Controls
 
                     // No minor lines are drawn after the last major tick, because nothing lies
                     // beyond the end of the scale.
-                    if (Ang < (_ScaleMaxCurr - _ScaleMinCurr))
+                    if (ScaleOffset < (_ScaleMaxCurr - _ScaleMinCurr))
                     {
                         for (int I = 1; I < _ScaleLinesMinorNumOf; I++)
                         {
-                            float MinorAngle = Ang
+                            float MinorAngle = ScaleOffset
                                 * _BaseArcSweep
                                 / (_ScaleMaxCurr - _ScaleMinCurr)
                                 + I
                                 * _BaseArcSweep
                                 / (((_ScaleMaxCurr - _ScaleMinCurr)
-                                  / MajorScaleAngStep)
+                                  / MajorScaleStep)
                                   * _ScaleLinesMinorNumOf);
 
                             if (MinorAngle <= _BaseArcSweep)
@@ -2081,7 +2081,7 @@ namespace MiscLib.DataValueGauge.Controls
                         }
                     }
 
-                    Ang += MajorScaleAngStep;
+                    ScaleOffset += MajorScaleStep;
                     Count++;
                     if (Count > 100)    // Prevent infinite loop
                     { break; }
@@ -2089,17 +2089,17 @@ namespace MiscLib.DataValueGauge.Controls
 
                 // Draw the scale-value labels
                 Count = 0;
-                Ang = 0.0f;
+                ScaleOffset = 0.0f;
                 // Labels are centred on a circle at 85% of the radius, moved inward by half the
                 // widest label so that text stays clear of the ticks.
                 int RadLabel = (int)(_ArcRadius * 0.85 - ScaleSizeMax.Width / 2);
-                while (Ang <= (_ScaleMaxCurr - _ScaleMinCurr))
+                while (ScaleOffset <= (_ScaleMaxCurr - _ScaleMinCurr))
                 {
                     float ExpVal = (float)Math.Pow(10.0, _ScaleExponent);
-                    string S = ((_ScaleMinCurr + Ang) / ExpVal).ToString(_ScaleFormat);
+                    string S = ((_ScaleMinCurr + ScaleOffset) / ExpVal).ToString(_ScaleFormat);
                     double Phi =
                           (_BaseArcStart
-                           + Ang * _BaseArcSweep
+                           + ScaleOffset * _BaseArcSweep
                            / (_ScaleMaxCurr - _ScaleMinCurr))
                          * Math.PI / 180;
 
@@ -2121,7 +2121,7 @@ namespace MiscLib.DataValueGauge.Controls
                             LineAlignment = StringAlignment.Center
                         });
 
-                    Ang += MajorScaleAngStep;
+                    ScaleOffset += MajorScaleStep;
                     Count++;
                     if (Count > 100)    // Prevent infinite loop
                     { break; }
