@@ -72,9 +72,8 @@ namespace MiscLib.FileLogs
                     // mode.
                     var PathFileName = CurrentPathFileName;
                     Close();
-                    // Read log data from disk
-                    // The attachment reads from this in-memory copy, so the message does not keep the
-                    // log file open.
+                    // The log is read from disk into memory, and the attachment reads from that copy,
+                    // so the message does not keep the log file open.
                     var ms = new MemoryStream(File.ReadAllBytes(PathFileName));
                     Attachment LogAttach = new Attachment(ms, Path.GetFileName(PathFileName));
                     Message.Attachments.Add(LogAttach);
